@@ -1,0 +1,55 @@
+/*
+ * Loads UBL order XML into a Unimaze Order and returns either the Order itself or its document
+ * text after Billing.ParseOrder has been run over it.
+ */
+using System.Linq;
+using Unimaze.Composer.Ubl21;
+using Unimaze.Composer.Tools;
+using Newtonsoft.Json.Linq;
+
+namespace BelnoVik
+{
+    class SalesOrderHelper
+    {
+
+        public Order GetOrderFromXML(string xmlStr)
+        {
+            Order xmlOrder = new Unimaze.Composer.Ubl21.Order();
+            xmlOrder.SetDocument(xmlStr);
+            return xmlOrder;
+        }
+
+        /// <summary>
+        /// Despite its name, returns the document text from GetDocumentAsText, using the same steps
+        /// as GetParsedXmlStringFromXml.
+        /// </summary>
+        public string GetJsonFromXML(string xmlStr)
+        {
+            Order xmlOrder = new Unimaze.Composer.Ubl21.Order();
+            xmlOrder.SetDocument(xmlStr);
+
+            OrderParser parser = Billing.ParseOrder(xmlOrder);
+            return xmlOrder.GetDocumentAsText() as string;
+
+        }
+
+        public string GetParsedXmlStringFromXml(string xmlStr)
+        {
+            Order xmlOrder = new Unimaze.Composer.Ubl21.Order();
+            xmlOrder.SetDocument(xmlStr);
+            OrderParser parser = Billing.ParseOrder(xmlOrder);
+            return xmlOrder.GetDocumentAsText() as string;
+        }
+
+        public string GetXmlFromOrder(Order order)
+        {
+            OrderParser parser = Billing.ParseOrder(order);
+            // ToString throws NullReferenceException if GetDocumentAsText returns null, whereas
+            // the as-casts in the other methods return null instead.
+            return order.GetDocumentAsText().ToString();
+
+        }
+
+
+    }
+}
