@@ -74,7 +74,7 @@ namespace CallaTor
                     return result;
                 }
 
-                var key = new BillKey2
+                var key = new BillKey
                 {
                     Bank       = p.Bank,
                     Ledger     = p.Ledger,
@@ -84,7 +84,6 @@ namespace CallaTor
                 if (!string.IsNullOrEmpty(p.BillType))
                 {
                     key.BillType = ParseBillType(p.BillType);
-                    key.BillTypeSpecified = true;
                 }
 
                 client = BuildClient();
@@ -116,7 +115,7 @@ namespace CallaTor
             {
                 var p = JsonConvert.DeserializeObject<JSONTypes.DkZaldavexBillFilterParams>(input) ?? new JSONTypes.DkZaldavexBillFilterParams();
 
-                var filter = new BillFilter2
+                var filter = new BillFilter
                 {
                     Bank        = p.Bank,
                     Ledger      = p.Ledger,
@@ -126,20 +125,17 @@ namespace CallaTor
                 if (!string.IsNullOrEmpty(p.BillType))
                 {
                     filter.BillType = ParseBillType(p.BillType);
-                    filter.BillTypeSpecified = true;
                 }
                 if (TryParseIso(p.DateFrom, out DateTime df))
                 {
                     filter.DateFrom = df;
-                    filter.DateFromSpecified = true;
                 }
                 if (TryParseIso(p.DateTo, out DateTime dt))
                 {
                     filter.DateTo = dt;
-                    filter.DateToSpecified = true;
                 }
 
-                var request = new GetSpecifedBillsRequest2 { IncludeFilter = filter };
+                var request = new GetSpecifedBillsRequest { IncludeFilter = filter };
 
                 client = BuildClient();
                 BillInfo[] bills = client.GetSpecifiedBills(request);
@@ -171,7 +167,6 @@ namespace CallaTor
                 SendTimeout           = TimeSpan.FromSeconds(ParseInt(_settings.SendTimeout, 60)),
                 BypassProxyOnLocal    = false,
                 TransactionFlow       = false,
-                HostNameComparisonMode = HostNameComparisonMode.StrongWildcard,
                 MaxBufferPoolSize     = 104857600L,
                 MaxReceivedMessageSize= 104857600L,
                 MessageEncoding       = WSMessageEncoding.Text,
@@ -191,7 +186,6 @@ namespace CallaTor
 
             binding.Security.Mode = SecurityMode.TransportWithMessageCredential;
             binding.Security.Transport.ProxyCredentialType = HttpProxyCredentialType.None;
-            binding.Security.Transport.Realm = "";
             binding.Security.Message.EstablishSecurityContext = true;
             binding.Security.Message.NegotiateServiceCredential = true;
 
@@ -390,21 +384,6 @@ namespace CallaTor.srv.zaldavexBillService
     public class BillServiceClient : System.ServiceModel.ClientBase<IBillService>, IBillService
     {
         public BillServiceClient()
-        {
-        }
-
-        public BillServiceClient(string endpointConfigurationName)
-            : base(endpointConfigurationName)
-        {
-        }
-
-        public BillServiceClient(string endpointConfigurationName, string remoteAddress)
-            : base(endpointConfigurationName, remoteAddress)
-        {
-        }
-
-        public BillServiceClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress)
-            : base(endpointConfigurationName, remoteAddress)
         {
         }
 
@@ -855,6 +834,12 @@ namespace CallaTor.srv.zaldavexBillService
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private string ClaimantIdField;
 
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string IdentifierField;
+
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private System.Nullable<BillType> BillTypeField;
+
         [System.ComponentModel.BrowsableAttribute(false)]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData
         {
@@ -942,6 +927,34 @@ namespace CallaTor.srv.zaldavexBillService
                 {
                     this.ClaimantIdField = value;
                     this.RaisePropertyChanged("ClaimantId");
+                }
+            }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute(Order = 6)]
+        public string Identifier
+        {
+            get { return this.IdentifierField; }
+            set
+            {
+                if ((object.ReferenceEquals(this.IdentifierField, value) != true))
+                {
+                    this.IdentifierField = value;
+                    this.RaisePropertyChanged("Identifier");
+                }
+            }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute(Order = 7)]
+        public System.Nullable<BillType> BillType
+        {
+            get { return this.BillTypeField; }
+            set
+            {
+                if ((this.BillTypeField.Equals(value) != true))
+                {
+                    this.BillTypeField = value;
+                    this.RaisePropertyChanged("BillType");
                 }
             }
         }
