@@ -528,6 +528,26 @@ namespace BelnoVik
     }
 
     [ComVisible(true)]
+    [Guid("EED06FA8-3C55-4810-82CD-3A73889A9866")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+    public interface IdkSeller
+    {
+        string GetId();
+        string GetName();
+        string GetPersonName();
+        string GetEndpointId();
+    }
+
+    [ComVisible(true)]
+    [Guid("54ED2E53-7209-49B0-8699-B6EB12B6CB06")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+    public interface IdkDelivery
+    {
+        string GetReqDelPerStartDt();
+        string GetReqDelPerEndDt();
+    }
+
+    [ComVisible(true)]
     [Guid("47FDF3C9-A47F-4015-8707-8398FBC5B852")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     public interface IdkBuyer

@@ -55,6 +55,7 @@ namespace BelnoVik
             //header
             try {
             InvoiceID = m_UnimazeInvoice.ID.Value;
+            UBLVersionId = m_UnimazeInvoice.UBLVersionIDSet ? m_UnimazeInvoice.UBLVersionID.Value : "";
             ProfileId = m_UnimazeInvoice.ProfileID.Value;
             CustomizationId = m_UnimazeInvoice.CustomizationIDSet ? m_UnimazeInvoice.CustomizationID.Value : "";
             CurrencyCode = m_UnimazeInvoice.DocumentCurrencyCodeSet ? m_UnimazeInvoice.DocumentCurrencyCode.Value : "";
@@ -154,9 +155,10 @@ namespace BelnoVik
         try {
             if (m_UnimazeInvoice.AccountingSupplierPartySet) {
                 Supplier = new dkSupplier();
+                (Supplier as dkSupplier).CustAssignedAccId = m_UnimazeInvoice.AccountingSupplierParty.CustomerAssignedAccountIDSet ? m_UnimazeInvoice.AccountingSupplierParty.CustomerAssignedAccountID.Value : "";
                 if (m_UnimazeInvoice.AccountingSupplierParty.PartySet) {
                     if (m_UnimazeInvoice.AccountingSupplierParty.Party.GetPartyIdentificationCount() > 0) {
-                        ((Supplier as dkSupplier).SupId = m_UnimazeInvoice.AccountingSupplierParty.Party.GetPartyIdentification(0).ID.Value);
+                        (Supplier as dkSupplier).SupId = m_UnimazeInvoice.AccountingSupplierParty.Party.GetPartyIdentification(0).ID.Value;
                     }
                     else if (m_UnimazeInvoice.AccountingSupplierParty.Party.GetPartyLegalEntityCount() > 0) {
                         (Supplier as dkSupplier).SupId = m_UnimazeInvoice.AccountingSupplierParty.Party.GetPartyLegalEntity(0).CompanyIDSet ?
@@ -207,7 +209,7 @@ namespace BelnoVik
                         m_UnimazeInvoice.AccountingSupplierParty.Party.Contact.Telephone.Value : "";
                     }
 
-                    if (m_UnimazeInvoice.AccountingSupplierParty.Party.GetPartyTaxSchemeCount() < 0) {
+                    if (m_UnimazeInvoice.AccountingSupplierParty.Party.GetPartyTaxSchemeCount() > 0) {
                         (Supplier as dkSupplier).TaxScheme = new dkPartyTaxScheme();
                         ((Supplier as dkSupplier).TaxScheme as dkPartyTaxScheme).CompTaxSchemeValue = m_UnimazeInvoice.AccountingSupplierParty.Party.PartyTaxSchemeList[0].CompanyIDSet ?
                                                     m_UnimazeInvoice.AccountingSupplierParty.Party.PartyTaxSchemeList[0].CompanyID.Value : "";
@@ -276,8 +278,13 @@ namespace BelnoVik
                         PayeeParty = new dkPayeeParty();
                         (PayeeParty as dkPayeeParty).PartyName = m_UnimazeInvoice.PayeeParty.GetPartyName(0).NameSet ? 
                                                                  m_UnimazeInvoice.PayeeParty.GetPartyName(0).Name.Value : "";
-                        (PayeeParty as dkPayeeParty).PartyName = m_UnimazeInvoice.PayeeParty.GetPartyLegalEntity(0).CompanyIDSet ?
+                        (PayeeParty as dkPayeeParty).CompanyId = m_UnimazeInvoice.PayeeParty.GetPartyLegalEntity(0).CompanyIDSet ?
                                                                 m_UnimazeInvoice.PayeeParty.GetPartyLegalEntity(0).CompanyID.Value : "";
+                        (PayeeParty as dkPayeeParty).PartyIdValue = m_UnimazeInvoice.PayeeParty.GetPartyIdentificationCount() > 0 ? m_UnimazeInvoice.PayeeParty.GetPartyIdentification(0).ID.Value : "";
+                        (PayeeParty as dkPayeeParty).PartyIdSchemeId = m_UnimazeInvoice.PayeeParty.GetPartyIdentificationCount() > 0 ? m_UnimazeInvoice.PayeeParty.GetPartyIdentification(0).ID.SchemeID : "";
+                        (PayeeParty as dkPayeeParty).CompanyLegalFormId = m_UnimazeInvoice.PayeeParty.GetPartyLegalEntity(0).CompanyLegalFormCodeSet ? m_UnimazeInvoice.PayeeParty.GetPartyLegalEntity(0).CompanyLegalFormCode.ListID : "";
+                        (PayeeParty as dkPayeeParty).CompanyLegalFormAgId = m_UnimazeInvoice.PayeeParty.GetPartyLegalEntity(0).CompanyLegalFormCodeSet ? m_UnimazeInvoice.PayeeParty.GetPartyLegalEntity(0).CompanyLegalFormCode.ListAgencyID : "";
+                        (PayeeParty as dkPayeeParty).CompanyLegalFormValue = m_UnimazeInvoice.PayeeParty.GetPartyLegalEntity(0).CompanyLegalFormCodeSet ? m_UnimazeInvoice.PayeeParty.GetPartyLegalEntity(0).CompanyLegalFormCode.Value : "";
                     }
             }
         }
@@ -495,6 +502,9 @@ namespace BelnoVik
                     item.ItemName = line.ItemName;
                     item.BuyersItemId = line.BuyersItemId;
                     item.SellersItemId = line.SellersItemId;
+                    item.ItemDescription = invObj.Item.GetDescriptionCount() > 0 ? invObj.Item.GetDescription(0).Value : "";
+                    item.StandardItemId = invObj.Item.StandardItemIdentificationSet ? invObj.Item.StandardItemIdentification.ID.Value : "";
+                    item.OriginCountry = invObj.Item.OriginCountrySet ? invObj.Item.OriginCountry.IdentificationCode.Value : "";
 
                     if (invObj.Item.AdditionalItemPropertyList != null) {
                         item.AdditionalItemProperties = new List<IdkAdditionalItemProperty>();
@@ -513,6 +523,7 @@ namespace BelnoVik
 
                         foreach (Unimaze.Composer.Ubl21.Interfaces.IItemInstance itemInst in invObj.Item.ItemInstanceList) {
                             IdkItemInstance itemInstance = new dkItemInstance();
+                            (itemInstance as dkItemInstance).SerialIdVal = itemInst.SerialIDSet ? itemInst.SerialID.Value : "";
 
                             if (itemInst.LotIdentificationSet) {
                                 IdkLotIdentification lotIdentif = new dkLotIdentification();
@@ -521,6 +532,9 @@ namespace BelnoVik
                                 (lotIdentif as dkLotIdentification).ExpiryDate = itemInst.LotIdentification.ExpiryDate.ToUniversalTime()
                                                                            .Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds/1000f+"";
                                 (itemInstance as dkItemInstance).LotIdentification = lotIdentif;
+                                (itemInstance as dkItemInstance).LotIdVal = itemInst.LotIdentification.LotNumberIDSet ? itemInst.LotIdentification.LotNumberID.Value : "";
+                                (itemInstance as dkItemInstance).LotIdSchemeId = itemInst.LotIdentification.LotNumberIDSet ? itemInst.LotIdentification.LotNumberID.SchemeID : "";
+                                (itemInstance as dkItemInstance).LotIdSchemeAgencyId = itemInst.LotIdentification.LotNumberIDSet ? itemInst.LotIdentification.LotNumberID.SchemeAgencyID : "";
                             }
 
                             item.ItemInstances.Add(itemInstance);

@@ -442,6 +442,8 @@ namespace BelnoVik
                     ((dkCreditNoteLine)CreditNoteLine).LineId = Ln.IDSet ? Ln.ID.Value : "";
                     ((dkCreditNoteLine)CreditNoteLine).LineExtAmountVal = Ln.LineExtensionAmountSet ? (double)Ln.LineExtensionAmount.Value : 0;
                     ((dkCreditNoteLine)CreditNoteLine).LineExtAmountCurrId = Ln.LineExtensionAmountSet ? Ln.LineExtensionAmount.CurrencyID : "";
+                    ((dkCreditNoteLine)CreditNoteLine).Note = Ln.GetNoteCount() > 0 ? Ln.GetNote(0).Value : "";
+                    ((dkCreditNoteLine)CreditNoteLine).TaxPointDate = Ln.TaxPointDateSet ? (Ln.TaxPointDate.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds / 1000d).ToString() : "";
 
                     ((dkCreditNoteLine)CreditNoteLine).CredQuantityVal = Ln.CreditedQuantitySet ? (double)Ln.CreditedQuantity.Value : 0;
                     ((dkCreditNoteLine)CreditNoteLine).CredQuantityUnitCode = Ln.CreditedQuantitySet ? Ln.CreditedQuantity.UnitCode : "";
@@ -456,11 +458,15 @@ namespace BelnoVik
                         ((dkItem)((dkCreditNoteLine)CreditNoteLine).Item).ItemName = Ln.Item.NameSet ? Ln.Item.Name.Value : "";
                         ((dkItem)((dkCreditNoteLine)CreditNoteLine).Item).BuyersItemId = Ln.Item.BuyersItemIdentificationSet ? Ln.Item.BuyersItemIdentification.ID.Value : "";
                         ((dkItem)((dkCreditNoteLine)CreditNoteLine).Item).SellersItemId = Ln.Item.SellersItemIdentificationSet ? Ln.Item.SellersItemIdentification.ID.Value : "";
+                        ((dkItem)((dkCreditNoteLine)CreditNoteLine).Item).ItemDescription = Ln.Item.GetDescriptionCount() > 0 ? Ln.Item.GetDescription(0).Value : "";
+                        ((dkItem)((dkCreditNoteLine)CreditNoteLine).Item).StandardItemId = Ln.Item.StandardItemIdentificationSet ? Ln.Item.StandardItemIdentification.ID.Value : "";
+                        ((dkItem)((dkCreditNoteLine)CreditNoteLine).Item).OriginCountry = Ln.Item.OriginCountrySet ? Ln.Item.OriginCountry.IdentificationCode.Value : "";
                         ((dkItem)((dkCreditNoteLine)CreditNoteLine).Item).ClassifiedTaxCatId = Ln.Item.GetClassifiedTaxCategoryCount() > 0 ? Ln.Item.GetClassifiedTaxCategory(0).ID.Value : "";
 
                         if (Ln.Item.GetClassifiedTaxCategoryCount() > 0)
                         {
                             ((dkItem)((dkCreditNoteLine)CreditNoteLine).Item).ClassifiedTaxCatPercent = Ln.Item.GetClassifiedTaxCategory(0).PercentSet ? (double)Ln.Item.GetClassifiedTaxCategory(0).Percent : -1;
+                            ((dkItem)((dkCreditNoteLine)CreditNoteLine).Item).ClassifiedTaxCatSchemeId = Ln.Item.GetClassifiedTaxCategory(0).TaxSchemeSet ? Ln.Item.GetClassifiedTaxCategory(0).TaxScheme.ID.Value : "";
                         }
 
                         //ADDITIONAL PROPERTIES
@@ -487,6 +493,7 @@ namespace BelnoVik
                             foreach (Unimaze.Composer.Ubl21.Interfaces.IItemInstance ItmInst in Ln.Item.ItemInstanceList)
                             {
                                 IdkItemInstance ItemInstance = new dkItemInstance();
+                                ((dkItemInstance)ItemInstance).SerialIdVal = ItmInst.SerialIDSet ? ItmInst.SerialID.Value : "";
 
                                 if (ItmInst.LotIdentificationSet)
                                 {
@@ -496,6 +503,9 @@ namespace BelnoVik
                                     ((dkLotIdentification)LotIdentification).ExpiryDate = (ItmInst.LotIdentification.ExpiryDate.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds / 1000d).ToString();
 
                                     ((dkItemInstance)ItemInstance).LotIdentification = LotIdentification;
+                                    ((dkItemInstance)ItemInstance).LotIdVal = ItmInst.LotIdentification.LotNumberIDSet ? ItmInst.LotIdentification.LotNumberID.Value : "";
+                                    ((dkItemInstance)ItemInstance).LotIdSchemeId = ItmInst.LotIdentification.LotNumberIDSet ? ItmInst.LotIdentification.LotNumberID.SchemeID : "";
+                                    ((dkItemInstance)ItemInstance).LotIdSchemeAgencyId = ItmInst.LotIdentification.LotNumberIDSet ? ItmInst.LotIdentification.LotNumberID.SchemeAgencyID : "";
                                 }
 
                                 ((dkItem)((dkCreditNoteLine)CreditNoteLine).Item).ItemInstances.Add(ItemInstance);

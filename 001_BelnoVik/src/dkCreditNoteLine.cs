@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Syberix.Composer;
-using Syberix.Composer.Net;
-using Syberix.Composer.Util;
-using BelnoVik.Support;
 
 namespace BelnoVik
 {
