@@ -61,7 +61,7 @@ namespace Unimaze.Composer.Ubl21.Utils
             }
             if (type.IsInterface) return Wrap(type, Children(element, member).FirstOrDefault());
             if (member == "Value") return Parse((Children(element, "Value").FirstOrDefault() ?? element)?.Value, type);
-            if (type == typeof(string)) return (string)element?.Attribute(char.ToLowerInvariant(member[0]) + member[1..]);
+            if (type == typeof(string)) return (string)element?.Attribute(char.ToLowerInvariant(member[0]) + member[1..]) ?? "";
             return Parse(Children(element, member).FirstOrDefault()?.Value, type);
         }
 
