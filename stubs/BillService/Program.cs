@@ -191,12 +191,24 @@ namespace BillService
             switch (op)
             {
                 case "GetBills":
-                    return Result(op, bills.ToArray());
+                    return Result(op, bills.Where(b => !b.IsHidden).ToArray());
+                case "GetHiddenBills":
+                    return Result(op, bills.Where(b => b.IsHidden).ToArray());
+                case "GetOptionalBills":
+                    return Result(op, bills.Where(b => b.ClaimType == ClaimType.Optional).ToArray());
+                case "GetBillsInDirectDebit":
+                    return Result(op, bills.Where(b => b.IsDebited).ToArray());
+                case "GetForwardedBills":
+                    return Result(op, bills.Where(b => b.IsForwardPayment).ToArray());
                 case "GetBillDetails":
-                    var key = Read<BillKey>(body, "key");
-                    var bill = bills.FirstOrDefault(b => Matches(b, key));
-                    if (bill == null) throw new SoapFault("Krafa fannst ekki: " + key?.Bank + "-" + key?.Ledger + "-" + key?.Number + ".", new BankErrorFault());
-                    return Result(op, bill);
+                    return Result(op, Find(bills, Read<BillKey>(body, "key"), b => true));
+                case "UnHideBill":
+                    Find(bills, Read<BillKey>(body, "key"), b => true).IsHidden = false;
+                    return new XElement(XName.Get(op + "Response", Svc));
+                case "CancelOptionalClaim":
+                    var optional = Find(bills, Read<BillKey>(body, "key"), b => b.ClaimType == ClaimType.Optional);
+                    lock (_data) _data.Bills.Remove(optional);
+                    return new XElement(XName.Get(op + "Response", Svc));
                 case "GetSpecifiedBills":
                     var f = Read<GetSpecifedBillsRequest>(body, "request")?.IncludeFilter ?? new BillFilter();
                     return Result(op, bills.Where(b =>
@@ -208,6 +220,11 @@ namespace BillService
                     throw new SoapFault("Aðgerð er ekki studd: " + op, null, "a:ActionNotSupported");
             }
         }
+
+        // The bill of the key among those that the condition allows; none gives a BankErrorFault.
+        static BillInfo Find(IEnumerable<BillInfo> bills, BillKey key, Func<BillInfo, bool> condition) =>
+            bills.FirstOrDefault(b => Matches(b, key) && condition(b))
+            ?? throw new SoapFault("Krafa fannst ekki: " + key?.Bank + "-" + key?.Ledger + "-" + key?.Number + ".", new BankErrorFault());
 
         static bool Matches(BillInfo b, BillKey key) =>
             key != null && b.Bank == key.Bank && b.Ledger == key.Ledger && b.Number == key.Number

@@ -23,7 +23,7 @@ namespace CallaTor.Tests
         public void GetBills_ReturnsTheUsersBillsAsJson()
         {
             var r = _service.Handler().GetBills("");
-            Assert.Equal(new[] { "100001", "100002", "200310", "200311" }, Numbers(r));
+            Assert.Equal(new[] { "100001", "100002", "200310", "200311", "200312", "300078", "400001" }, Numbers(r));
             var bill = JArray.Parse(r.RequestResult).First(b => (string)b["Number"] == "200311");
             Assert.Equal(1250.50m, (decimal)bill["AmountDue"]["Value"]);
             Assert.Equal("EUR", (string)bill["AmountDue"]["Currency"]);
@@ -54,7 +54,7 @@ namespace CallaTor.Tests
             Assert.Equal(new[] { "100002" }, Numbers(handler.GetSpecifiedBills("{\"ClaimantId\":\"5405060120\",\"DateFrom\":\"2026-12-01\",\"DateTo\":\"2026-12-31\"}")));
             Assert.Equal(new[] { "200311" }, Numbers(handler.GetSpecifiedBills("{\"Bank\":\"0115\",\"PayorId\":\"5501692829\",\"BillType\":\"Claim\"}")));
             Assert.Empty(Numbers(handler.GetSpecifiedBills("{\"ClaimantId\":\"5405060120\",\"DateFrom\":\"2027-06-01\"}")));
-            Assert.Equal(4, Numbers(handler.GetSpecifiedBills("")).Length);
+            Assert.Equal(8, Numbers(handler.GetSpecifiedBills("")).Length);
         }
 
         [Fact]
@@ -86,7 +86,7 @@ namespace CallaTor.Tests
             try
             {
                 string spaced = string.Join(" ", Enumerable.Range(0, 20).Select(i => cert.Thumbprint.Substring(i * 2, 2))).ToLowerInvariant();
-                Assert.Equal(4, Numbers(_service.Handler(thumbprint: spaced).GetBills("")).Length);
+                Assert.Equal(7, Numbers(_service.Handler(thumbprint: spaced).GetBills("")).Length);
             }
             finally { store.Remove(cert); }
         }

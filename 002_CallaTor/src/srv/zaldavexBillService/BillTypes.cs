@@ -281,6 +281,9 @@ namespace CallaTor.srv.zaldavexBillService
     {
 
         [System.Runtime.Serialization.EnumMemberAttribute()]
-        Mandatory
+        Mandatory,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Optional
     }
 }
