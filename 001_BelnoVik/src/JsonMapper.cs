@@ -28,7 +28,7 @@ using Unimaze.Composer.Ubl21.Utils;
 
 namespace BelnoVik
 {
-    class JsonMapper
+    public class JsonMapper
     {
         /// <summary>
         /// Tax category passed for every line, built by casting the integer 1 to the library enum.

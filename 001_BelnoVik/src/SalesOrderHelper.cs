@@ -9,7 +9,7 @@ using Newtonsoft.Json.Linq;
 
 namespace BelnoVik
 {
-    class SalesOrderHelper
+    public class SalesOrderHelper
     {
 
         public Order GetOrderFromXML(string xmlStr)
@@ -19,17 +19,12 @@ namespace BelnoVik
             return xmlOrder;
         }
 
-        /// <summary>
-        /// Despite its name, returns the document text from GetDocumentAsText, using the same steps
-        /// as GetParsedXmlStringFromXml.
-        /// </summary>
         public string GetJsonFromXML(string xmlStr)
         {
             Order xmlOrder = new Unimaze.Composer.Ubl21.Order();
             xmlOrder.SetDocument(xmlStr);
 
-            OrderParser parser = Billing.ParseOrder(xmlOrder);
-            return xmlOrder.GetDocumentAsText() as string;
+            return TALDATECConverter.ConvertOrderToJson(xmlOrder);
 
         }
 

@@ -79,6 +79,7 @@ namespace BelnoVik
             try
             {
                 OrderParser parser = Billing.ParseOrder(so);
+                sRes = JsonConvert.SerializeXNode(System.Xml.Linq.XDocument.Parse((string)so.GetDocumentAsText()));
                 return sRes;
             }
             catch (Exception ex)
@@ -148,7 +149,9 @@ namespace BelnoVik
                 so.RecordModified = Convert.ToInt64(((JValue)o["RecordModified"]).Value);
                 so.RecordDeleted = Convert.ToInt64(((JValue)o["RecordDeleted"]).Value);
                 so.ClosingNumber = Convert.ToInt32(((JValue)o["ClosingNumber"]).Value);
+                reader.Read();
                 so.SalesOrderLines = serializer.Deserialize<List<SalesOrderLine>>(reader);
+                reader.Read();
                 so.SalesOrderPayments = serializer.Deserialize<List<SalesOrderPayment>>(reader);
                 reader.Read();
                 return so;

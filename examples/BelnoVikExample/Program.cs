@@ -1,5 +1,6 @@
 // Reads a UBL document through BelnoVik's static calls, as the host program does, and prints its main values.
 // Usage: dotnet run --project examples/BelnoVikExample -- invoice|creditnote|order FILE
+//        dotnet run --project examples/BelnoVikExample -- json FILE   (a sales record into the text of a UBL invoice)
 using System;
 using System.IO;
 using BelnoVik;
@@ -7,7 +8,7 @@ using static BelnoVik.BelnoVik;
 
 if (args.Length < 2)
 {
-    Console.WriteLine("Usage: BelnoVikExample invoice|creditnote|order FILE");
+    Console.WriteLine("Usage: BelnoVikExample invoice|creditnote|order|json FILE");
     return 1;
 }
 string text = File.ReadAllText(args[1]);
@@ -59,6 +60,9 @@ switch (args[0])
             Console.WriteLine($"  Line {line.GetId()}: {line.GetQuantity()} {line.GetQuantityUnitCode()} {line.GetItemName()} x {line.GetPriceAmount()} = {line.GetExtentionAmount()}");
         }
         break;
+    case "json":
+        Console.WriteLine(new JsonMapper().GetInvoiceFromJson(text, "urn:fdc:peppol.eu:2017:poacc:billing:01:1.0"));
+        return 0;
     default:
         Console.WriteLine("Unknown kind: " + args[0]);
         return 1;

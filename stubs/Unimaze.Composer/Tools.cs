@@ -121,8 +121,7 @@ namespace Unimaze.Composer.Tools
         {
             XElement Text(string element, string value) => string.IsNullOrEmpty(value) ? null : Ubl.Cbc(element, value);
             var party = CustomerParty();
-            if (!string.IsNullOrEmpty(name)) party.AddFirst(Ubl.Cac("PartyName", Ubl.Cbc("Name", name)));
-            party.Add(Ubl.Cac("PostalAddress", Text("StreetName", streetName), Text("BuildingNumber", buildingNumber), Text("CityName", cityName),
+            party.AddFirst(string.IsNullOrEmpty(name) ? null : Ubl.Cac("PartyName", Ubl.Cbc("Name", name)), Ubl.Cac("PostalAddress", Text("StreetName", streetName), Text("BuildingNumber", buildingNumber), Text("CityName", cityName),
                 Text("PostalZone", postalZone), string.IsNullOrEmpty(countryCode) ? null : Ubl.Cac("Country", Ubl.Cbc("IdentificationCode", countryCode))));
             if (!string.IsNullOrEmpty(contactName + telephone + email))
                 party.Add(Ubl.Cac("Contact", Text("Name", contactName), Text("Telephone", telephone), Text("ElectronicMail", email)));

@@ -9,6 +9,7 @@ using static BelnoVik.BelnoVik;
 
 namespace BelnoVik.Tests
 {
+    [Collection("BelnoVik")]
     public class ReaderTests
     {
         public static string Data(string name) => File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", name));
