@@ -1,6 +1,6 @@
 /*
- * Loads UBL order XML into a Unimaze Order and returns either the Order itself or its document
- * text after Billing.ParseOrder has been run over it.
+ * Loads UBL order XML into a Unimaze Order and returns either the Order itself, or its document
+ * text or JSON after Billing.ParseOrder has been run over it.
  */
 using System.Linq;
 using Unimaze.Composer.Ubl21;
