@@ -238,12 +238,15 @@ namespace BillService
             return (TValue)new DataContractSerializer(typeof(TValue), parameter, Svc).ReadObject(reader);
         }
 
-        static XElement Result<TValue>(string op, TValue value)
+        static XElement Result<TValue>(string op, TValue value) =>
+            new XElement(XName.Get(op + "Response", Svc), Write(value, new DataContractSerializer(typeof(TValue), op + "Result", Svc)));
+
+        static XElement Write(object value, DataContractSerializer serializer)
         {
             var doc = new XDocument();
             using (var writer = doc.CreateWriter())
-                new DataContractSerializer(typeof(TValue), op + "Result", Svc).WriteObject(writer, value);
-            return new XElement(XName.Get(op + "Response", Svc), doc.Root);
+                serializer.WriteObject(writer, value);
+            return doc.Root;
         }
 
         static string Time(DateTime t) => XmlConvert.ToString(t, "yyyy-MM-ddTHH:mm:ss.fffZ");
@@ -255,11 +258,7 @@ namespace BillService
             public SoapFault(string reason, object detail, string subCode = null) : base(reason)
             {
                 SubCode = subCode;
-                if (detail == null) return;
-                var doc = new XDocument();
-                using (var writer = doc.CreateWriter())
-                    new DataContractSerializer(detail.GetType()).WriteObject(writer, detail);
-                Detail = doc.Root;
+                if (detail != null) Detail = Write(detail, new DataContractSerializer(detail.GetType()));
             }
         }
     }

@@ -108,6 +108,5 @@ namespace Unimaze.Composer.Ubl21
         public ISupplierParty SellerSupplierParty => Get<ISupplierParty>();
         public bool SellerSupplierPartySet => Get<bool>();
         public List<IOrderLine> OrderLineList => Get<List<IOrderLine>>();
-        public int GetOrderLineCount() => Get<int>();
     }
 }

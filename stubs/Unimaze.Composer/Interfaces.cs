@@ -84,7 +84,6 @@ namespace Unimaze.Composer.Ubl21.Interfaces
 
     public interface IPartyLegalEntity
     {
-        ITextType RegistrationName { get; } bool RegistrationNameSet { get; }
         IIdentifierType CompanyID { get; } bool CompanyIDSet { get; }
         ICodeType CompanyLegalFormCode { get; } bool CompanyLegalFormCodeSet { get; }
     }
@@ -105,7 +104,7 @@ namespace Unimaze.Composer.Ubl21.Interfaces
 
     public interface IDelivery
     {
-        DateTime ActualDeliveryDate { get; } bool ActualDeliveryDateSet { get; }
+        DateTime ActualDeliveryDate { get; }
         ILocation DeliveryLocation { get; } bool DeliveryLocationSet { get; }
         IParty DeliveryParty { get; } bool DeliveryPartySet { get; }
         IPeriod RequestedDeliveryPeriod { get; } bool RequestedDeliveryPeriodSet { get; }
@@ -117,7 +116,7 @@ namespace Unimaze.Composer.Ubl21.Interfaces
         IAddress Address { get; } bool AddressSet { get; }
     }
 
-    public interface IPeriod { DateTime StartDate { get; } bool StartDateSet { get; } DateTime EndDate { get; } bool EndDateSet { get; } }
+    public interface IPeriod { DateTime StartDate { get; } DateTime EndDate { get; } }
 
     public interface IPaymentMeans
     {
@@ -247,7 +246,7 @@ namespace Unimaze.Composer.Ubl21.Interfaces
     public interface ILotIdentification
     {
         IIdentifierType LotNumberID { get; } bool LotNumberIDSet { get; }
-        DateTime ExpiryDate { get; } bool ExpiryDateSet { get; }
+        DateTime ExpiryDate { get; }
     }
 
     public interface IPrice

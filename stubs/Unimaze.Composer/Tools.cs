@@ -75,15 +75,12 @@ namespace Unimaze.Composer.Tools
             var missing = new[] { "ID", "BuyerCustomerParty", "SellerSupplierParty", "OrderLine" }
                 .Where(name => !UblNode.Children(order.Root, name).Any()).ToList();
             if (missing.Count > 0) throw new ArgumentException("The order lacks " + string.Join(", ", missing) + ".");
-            return new OrderParser(order);
+            return new OrderParser();
         }
     }
 
-    public class OrderParser
-    {
-        public Order Order { get; }
-        public OrderParser(Order order) { Order = order; }
-    }
+    // What ParseOrder gives for an order that has what an order needs.
+    public class OrderParser { }
 
     public class InvoiceCreator
     {
