@@ -38,10 +38,17 @@ namespace BelnoVik
         private void LogToFile(string myString)
         {
             // The StreamWriter(path) constructor overwrites the file, so it holds only the most
-            // recent JSON; a failed write is caught by the same catch as the JSON conversion.
-            using (StreamWriter writer = new StreamWriter(@"c:\tmp\jsonTest.json"))
+            // recent JSON; when the folder is missing or another request holds the file, the copy
+            // is skipped and the conversion goes on.
+            try
             {
-                writer.Write(myString);
+                using (StreamWriter writer = new StreamWriter(@"c:\tmp\jsonTest.json"))
+                {
+                    writer.Write(myString);
+                }
+            }
+            catch (IOException)
+            {
             }
         }
         public JsonMapper()

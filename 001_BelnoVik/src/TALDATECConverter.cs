@@ -109,7 +109,6 @@ namespace BelnoVik
         {
             JObject o = null;
 
-            reader.Read();
             try
             {
                 o = (JObject)serializer.Deserialize(reader);
@@ -149,11 +148,8 @@ namespace BelnoVik
                 so.RecordModified = Convert.ToInt64(((JValue)o["RecordModified"]).Value);
                 so.RecordDeleted = Convert.ToInt64(((JValue)o["RecordDeleted"]).Value);
                 so.ClosingNumber = Convert.ToInt32(((JValue)o["ClosingNumber"]).Value);
-                reader.Read();
-                so.SalesOrderLines = serializer.Deserialize<List<SalesOrderLine>>(reader);
-                reader.Read();
-                so.SalesOrderPayments = serializer.Deserialize<List<SalesOrderPayment>>(reader);
-                reader.Read();
+                so.SalesOrderLines = o["SalesOrderLines"].ToObject<List<SalesOrderLine>>(serializer);
+                so.SalesOrderPayments = o["SalesOrderPayments"].ToObject<List<SalesOrderPayment>>(serializer);
                 return so;
             }
             catch(Exception ex)

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Newtonsoft.Json;
@@ -15,9 +16,13 @@ namespace BelnoVik.Tests
         [Fact]
         public void GetInvoiceFromJson_MakesAnInvoiceThatReadsBack()
         {
-            string xml = new JsonMapper().GetInvoiceFromJson(Data("salesrecord.json"), "urn:profile:01");
+            string xml;
+            // The JSON copy is left out while another request holds the file.
+            using (new FileStream(@"c:\tmp\jsonTest.json", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
+                xml = new JsonMapper().GetInvoiceFromJson(Data("salesrecord.json"), "urn:profile:01");
             Assert.Equal((int)ResponseStatus.Success, GetInvoiceByXml(out IdkBDocsInvoice inv, xml));
-            Assert.Equal(("31415", "urn:profile:01", "ISK", "4602070880"), (inv.GetInvoiceID(), inv.GetProfile(), inv.GetCurrencyCode(), inv.GetAcCustomer().GetCustName()));
+            Assert.Equal(("31415", "urn:profile:01", "ISK", "4602070880", "country code"), (inv.GetInvoiceID(), inv.GetProfile(), inv.GetCurrencyCode(),
+                inv.GetAcCustomer().GetCustName(), inv.GetAcCustomer().GetCountry()));
             Assert.Equal(new DateTime(2026, 6, 15), FromEpoch(inv.GetIssueDate()));
             Assert.Equal(new[] { ("Kaffi", 2d, 500d, 1000d, 250d), ("Te", 3d, 400d, 1200d, 300d), ("Bolli", 1d, 2200d, 2200d, 506d) },
                 Enumerable.Range(0, inv.GetLineCount()).Select(inv.GetLine).Select(l => (l.GetItemName(), l.GetInvQuantity(), l.GetPrice().GetPriceAmount(),
@@ -52,11 +57,9 @@ namespace BelnoVik.Tests
         public void SalesOrderConverter_ReadsHeaderLinesAndPayments()
         {
             var record = JObject.Parse(Data("salesrecord.json"));
-            var lines = (JArray)record["SalesOrderLines"];
-            var payments = JArray.Parse("[{\"PaymentId\": 1, \"Amount\": 5000.0, \"CurrencyCode\": \"ISK\"}, {\"PaymentId\": 2, \"Amount\": 456.0, \"CurrencyCode\": \"ISK\"}]");
-            string json = new JArray(record, lines, payments).ToString();
+            record["SalesOrderPayments"] = JArray.Parse("[{\"PaymentId\": 1, \"Amount\": 5000.0, \"CurrencyCode\": \"ISK\"}, {\"PaymentId\": 2, \"Amount\": 456.0, \"CurrencyCode\": \"ISK\"}]");
 
-            var order = JsonConvert.DeserializeObject<SalesOrder>(json, new SalesOrderConverter());
+            var order = JsonConvert.DeserializeObject<SalesOrder>(record.ToString(), new SalesOrderConverter());
             Assert.Equal((7001, 31415, 5456m), (order.RecordId, order.InvoiceId, order.TotalAmountWithTax));
             Assert.Equal(new[] { "Kaffi", "Te", "Bolli" }, order.SalesOrderLines.Select(l => l.ItemDescription));
             Assert.Equal(new[] { (1, 5000d, "ISK"), (2, 456d, "ISK") }, order.SalesOrderPayments.Select(p => (p.PaymentId, p.Amount, p.CurrencyCode)));
