@@ -176,7 +176,7 @@ namespace BelnoVik
                     }
 
                     if (m_UnimazeInvoice.AccountingSupplierParty.Party.GetPartyLegalEntityCount() > 0) {
-                        (Supplier as dkSupplier).LegalCompanyId = m_UnimazeInvoice.AccountingSupplierParty.Party.PartyLegalEntityList.Count > 0 ?
+                        (Supplier as dkSupplier).LegalCompanyId = m_UnimazeInvoice.AccountingSupplierParty.Party.GetPartyLegalEntity(0).CompanyIDSet ?
                         m_UnimazeInvoice.AccountingSupplierParty.Party.GetPartyLegalEntity(0).CompanyID.Value : "";
                     }
 
@@ -224,7 +224,7 @@ namespace BelnoVik
                         ((Supplier as dkSupplier).TaxScheme as dkPartyTaxScheme).TaxSchemeAgId = m_UnimazeInvoice.AccountingSupplierParty.Party.PartyTaxSchemeList[0].TaxScheme.IDSet ?
                                                    m_UnimazeInvoice.AccountingSupplierParty.Party.PartyTaxSchemeList[0].TaxScheme.ID.SchemeAgencyID : "";
                     }
-                    ((Supplier) as dkSupplier).PersonFirstName = m_UnimazeInvoice.AccountingSupplierParty.Party.PersonList.Count > 0 ?
+                    ((Supplier) as dkSupplier).PersonFirstName = m_UnimazeInvoice.AccountingSupplierParty.Party.PersonList.Count > 0 && m_UnimazeInvoice.AccountingSupplierParty.Party.PersonList[0].FirstNameSet ?
                                                                 m_UnimazeInvoice.AccountingSupplierParty.Party.PersonList[0].FirstName.Value : "";
                 }
         }
@@ -262,7 +262,7 @@ namespace BelnoVik
                             (AcCustomer as dkAcCustomer).PostalZone = m_UnimazeInvoice.AccountingCustomerParty.Party.PostalAddress.PostalZoneSet ?
                                                                       m_UnimazeInvoice.AccountingCustomerParty.Party.PostalAddress.PostalZone.Value : "";
                             (AcCustomer as dkAcCustomer).Country = m_UnimazeInvoice.AccountingCustomerParty.Party.PostalAddress.CountrySet ?
-                                                                   m_UnimazeInvoice.AccountingCustomerParty.Party.PostalAddress.Country.Name.Value : "";
+                                                                   (m_UnimazeInvoice.AccountingCustomerParty.Party.PostalAddress.Country.NameSet ? m_UnimazeInvoice.AccountingCustomerParty.Party.PostalAddress.Country.Name.Value : m_UnimazeInvoice.AccountingCustomerParty.Party.PostalAddress.Country.IdentificationCode.Value) : "";
                             (AcCustomer as dkAcCustomer).AdditionalStreetName = m_UnimazeInvoice.AccountingCustomerParty.Party.PostalAddress.AdditionalStreetNameSet ? 
                                                                       m_UnimazeInvoice.AccountingCustomerParty.Party.PostalAddress.AdditionalStreetName.Value : "";
                 }
@@ -297,7 +297,7 @@ namespace BelnoVik
             if (m_UnimazeInvoice.GetDeliveryCount() > 0) {
                 DeliveryInv = new dkDeliveryInvoice();
                 Unimaze.Composer.Ubl21.Interfaces.IDelivery delivery = m_UnimazeInvoice.GetDelivery(0);
-                (DeliveryInv as dkDeliveryInvoice).ActualDeliveryDt = delivery.ActualDeliveryDate.ToUniversalTime()
+                (DeliveryInv as dkDeliveryInvoice).ActualDeliveryDt = !delivery.ActualDeliveryDateSet ? "" : delivery.ActualDeliveryDate.ToUniversalTime()
                                                 .Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds / 1000f+"";
                 if (delivery.DeliveryLocationSet) {
                     Unimaze.Composer.Ubl21.Interfaces.ILocation location = delivery.DeliveryLocation;
@@ -331,7 +331,7 @@ namespace BelnoVik
                 (PaymentMeans as dkPaymentMeans).PayMeansCodeListId = m_UnimazeInvoice.GetPaymentMeans(0).PaymentMeansCodeSet ? m_UnimazeInvoice.GetPaymentMeans(0).PaymentMeansCode.ListID : "";
                 (PaymentMeans as dkPaymentMeans).PayMeansCodeLAId = m_UnimazeInvoice.GetPaymentMeans(0).PaymentMeansCodeSet ? m_UnimazeInvoice.GetPaymentMeans(0).PaymentMeansCode.ListAgencyID : "";
                 (PaymentMeans as dkPaymentMeans).PaymentId = m_UnimazeInvoice.GetPaymentMeans(0).GetPaymentIDCount() > 0 ? m_UnimazeInvoice.GetPaymentMeans(0).GetPaymentID(0).Value : "";
-                (PaymentMeans as dkPaymentMeans).PayDueDate = m_UnimazeInvoice.GetPaymentMeans(0).PaymentDueDate.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds/1000f+"";
+                (PaymentMeans as dkPaymentMeans).PayDueDate = !m_UnimazeInvoice.GetPaymentMeans(0).PaymentDueDateSet ? "" : m_UnimazeInvoice.GetPaymentMeans(0).PaymentDueDate.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds/1000f+"";
                 if (m_UnimazeInvoice.GetPaymentMeans(0).PayeeFinancialAccountSet) {
                     (PaymentMeans as dkPaymentMeans).PayeeFinancialAccId = m_UnimazeInvoice.GetPaymentMeans(0).PayeeFinancialAccount.IDSet ? m_UnimazeInvoice.GetPaymentMeans(0).PayeeFinancialAccount.ID.Value : "0";
                     (PaymentMeans as dkPaymentMeans).PayeeAccTypeCode = m_UnimazeInvoice.GetPaymentMeans(0).PayeeFinancialAccount.AccountTypeCodeSet ? m_UnimazeInvoice.GetPaymentMeans(0).PayeeFinancialAccount.AccountTypeCode.Value : "0";
@@ -529,7 +529,7 @@ namespace BelnoVik
                                 IdkLotIdentification lotIdentif = new dkLotIdentification();
                                 (lotIdentif as dkLotIdentification).LotNumberId = itemInst.LotIdentification.LotNumberIDSet ?
                                                                           itemInst.LotIdentification.LotNumberID.Value : "";
-                                (lotIdentif as dkLotIdentification).ExpiryDate = itemInst.LotIdentification.ExpiryDate.ToUniversalTime()
+                                (lotIdentif as dkLotIdentification).ExpiryDate = !itemInst.LotIdentification.ExpiryDateSet ? "" : itemInst.LotIdentification.ExpiryDate.ToUniversalTime()
                                                                            .Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds/1000f+"";
                                 (itemInstance as dkItemInstance).LotIdentification = lotIdentif;
                                 (itemInstance as dkItemInstance).LotIdVal = itemInst.LotIdentification.LotNumberIDSet ? itemInst.LotIdentification.LotNumberID.Value : "";

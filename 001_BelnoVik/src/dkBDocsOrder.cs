@@ -166,7 +166,7 @@ namespace BelnoVik
 
                 try
                 {
-                    if (this.m_UnimazeOrder.SellerSupplierPartySet)
+                    if (this.m_UnimazeOrder.SellerSupplierParty.PartySet)
                     {
                         Unimaze.Composer.Ubl21.Interfaces.IParty party = this.m_UnimazeOrder.SellerSupplierParty.Party;
                         eSeller.EndpointId = party.EndpointIDSet ? party.EndpointID.Value : "";

@@ -186,7 +186,7 @@ namespace BelnoVik
                         try {
                             if (m_UnimazeCreditNote.AccountingSupplierParty.Party.GetPartyLegalEntityCount() > 0)
                             {
-                                ((dkSupplier)AcSupplier).LegalCompanyId = m_UnimazeCreditNote.AccountingSupplierParty.Party.PartyLegalEntityList.Count > 0 ? m_UnimazeCreditNote.AccountingSupplierParty.Party.GetPartyLegalEntity(0).CompanyID.Value : "";
+                                ((dkSupplier)AcSupplier).LegalCompanyId = m_UnimazeCreditNote.AccountingSupplierParty.Party.GetPartyLegalEntity(0).CompanyIDSet ? m_UnimazeCreditNote.AccountingSupplierParty.Party.GetPartyLegalEntity(0).CompanyID.Value : "";
                             }
                         }
                         catch (Exception XpSuppLegEnt) { throw new Exception(string.Format("Error reading supplier party Legal company id {0}", XpSuppLegEnt.Message)); }
@@ -274,7 +274,7 @@ namespace BelnoVik
                         ((dkAcCustomer)AcCustomer).StreetName = m_UnimazeCreditNote.AccountingCustomerParty.Party.PostalAddress.StreetNameSet ? m_UnimazeCreditNote.AccountingCustomerParty.Party.PostalAddress.StreetName.Value : "";
                         ((dkAcCustomer)AcCustomer).CityName = m_UnimazeCreditNote.AccountingCustomerParty.Party.PostalAddress.CityNameSet ? m_UnimazeCreditNote.AccountingCustomerParty.Party.PostalAddress.CityName.Value : "";
                         ((dkAcCustomer)AcCustomer).PostalZone = m_UnimazeCreditNote.AccountingCustomerParty.Party.PostalAddress.PostalZoneSet ? m_UnimazeCreditNote.AccountingCustomerParty.Party.PostalAddress.PostalZone.Value : "";
-                        ((dkAcCustomer)AcCustomer).Country = m_UnimazeCreditNote.AccountingCustomerParty.Party.PostalAddress.CountrySet ? m_UnimazeCreditNote.AccountingCustomerParty.Party.PostalAddress.Country.Name.Value : "";
+                        ((dkAcCustomer)AcCustomer).Country = m_UnimazeCreditNote.AccountingCustomerParty.Party.PostalAddress.CountrySet ? (m_UnimazeCreditNote.AccountingCustomerParty.Party.PostalAddress.Country.NameSet ? m_UnimazeCreditNote.AccountingCustomerParty.Party.PostalAddress.Country.Name.Value : m_UnimazeCreditNote.AccountingCustomerParty.Party.PostalAddress.Country.IdentificationCode.Value) : "";
                         ((dkAcCustomer)AcCustomer).AdditionalStreetName = m_UnimazeCreditNote.AccountingCustomerParty.Party.PostalAddress.AdditionalStreetNameSet ? m_UnimazeCreditNote.AccountingCustomerParty.Party.PostalAddress.AdditionalStreetName.Value : "";
                     }
                 }
@@ -394,7 +394,7 @@ namespace BelnoVik
                     Unimaze.Composer.Ubl21.Interfaces.IDelivery DeliveryData = m_UnimazeCreditNote.GetDelivery(0);
 
                     DateTime ActulDel = DeliveryData.ActualDeliveryDate;
-                    ((dkDeliveryInvoice)DeliveryInv).ActualDeliveryDt = (ActulDel.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds / 1000d).ToString();
+                    ((dkDeliveryInvoice)DeliveryInv).ActualDeliveryDt = DeliveryData.ActualDeliveryDateSet ? (ActulDel.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds / 1000d).ToString() : "";
                     
                     if (DeliveryData.DeliveryLocationSet)
                     {
@@ -500,7 +500,7 @@ namespace BelnoVik
                                     IdkLotIdentification LotIdentification = new dkLotIdentification();
 
                                     ((dkLotIdentification)LotIdentification).LotNumberId = ItmInst.LotIdentification.LotNumberIDSet ? ItmInst.LotIdentification.LotNumberID.Value : "";
-                                    ((dkLotIdentification)LotIdentification).ExpiryDate = (ItmInst.LotIdentification.ExpiryDate.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds / 1000d).ToString();
+                                    ((dkLotIdentification)LotIdentification).ExpiryDate = !ItmInst.LotIdentification.ExpiryDateSet ? "" : (ItmInst.LotIdentification.ExpiryDate.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds / 1000d).ToString();
 
                                     ((dkItemInstance)ItemInstance).LotIdentification = LotIdentification;
                                     ((dkItemInstance)ItemInstance).LotIdVal = ItmInst.LotIdentification.LotNumberIDSet ? ItmInst.LotIdentification.LotNumberID.Value : "";

@@ -104,7 +104,7 @@ namespace Unimaze.Composer.Ubl21.Interfaces
 
     public interface IDelivery
     {
-        DateTime ActualDeliveryDate { get; }
+        DateTime ActualDeliveryDate { get; } bool ActualDeliveryDateSet { get; }
         ILocation DeliveryLocation { get; } bool DeliveryLocationSet { get; }
         IParty DeliveryParty { get; } bool DeliveryPartySet { get; }
         IPeriod RequestedDeliveryPeriod { get; } bool RequestedDeliveryPeriodSet { get; }
@@ -121,7 +121,7 @@ namespace Unimaze.Composer.Ubl21.Interfaces
     public interface IPaymentMeans
     {
         ICodeType PaymentMeansCode { get; } bool PaymentMeansCodeSet { get; }
-        DateTime PaymentDueDate { get; }
+        DateTime PaymentDueDate { get; } bool PaymentDueDateSet { get; }
         int GetPaymentIDCount();
         IIdentifierType GetPaymentID(int index);
         IFinancialAccount PayeeFinancialAccount { get; } bool PayeeFinancialAccountSet { get; }
@@ -246,7 +246,7 @@ namespace Unimaze.Composer.Ubl21.Interfaces
     public interface ILotIdentification
     {
         IIdentifierType LotNumberID { get; } bool LotNumberIDSet { get; }
-        DateTime ExpiryDate { get; }
+        DateTime ExpiryDate { get; } bool ExpiryDateSet { get; }
     }
 
     public interface IPrice

@@ -15,7 +15,7 @@ namespace Unimaze.Composer.Ubl21.Utils
     //   XSet                 whether the child element X is there
     //   GetXCount(), GetX(i) how many X children there are, and the i-th
     //   XList                all X children
-    //   X of an interface    the child X (a missing child reads as empty values)
+    //   X of an interface    the child X, or null when it is missing
     //   Value                the element's text (or its child Value, as in ItemProperty)
     //   X of type string     the attribute x (schemeID, currencyID, unitCode, ...)
     //   X of another type    the text of the child X as a number, date or boolean
@@ -59,7 +59,7 @@ namespace Unimaze.Composer.Ubl21.Utils
                 foreach (var child in Children(element, member[..^4])) list.Add(Wrap(type.GetGenericArguments()[0], child));
                 return list;
             }
-            if (type.IsInterface) return Wrap(type, Children(element, member).FirstOrDefault());
+            if (type.IsInterface) { var child = Children(element, member).FirstOrDefault(); return child == null ? null : Wrap(type, child); }
             if (member == "Value") return Parse((Children(element, "Value").FirstOrDefault() ?? element)?.Value, type);
             if (type == typeof(string)) return (string)element?.Attribute(char.ToLowerInvariant(member[0]) + member[1..]) ?? "";
             return Parse(Children(element, member).FirstOrDefault()?.Value, type);

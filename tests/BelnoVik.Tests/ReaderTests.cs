@@ -196,6 +196,23 @@ namespace BelnoVik.Tests
         }
 
         [Fact]
+        public void Readers_TakeUsualPartsWithoutTheirOptionalChildren()
+        {
+            string invoice = Data("invoice.xml").Replace("<cbc:CompanyID>5405060120</cbc:CompanyID>", "")
+                .Replace("<cbc:Name>Ísland</cbc:Name>", "").Replace("<cbc:ActualDeliveryDate>2026-03-10</cbc:ActualDeliveryDate>", "")
+                .Replace("<cbc:PaymentDueDate>2026-04-14</cbc:PaymentDueDate>", "");
+            Assert.Equal((int)ResponseStatus.Success, GetInvoiceByXml(out IdkBDocsInvoice inv, invoice));
+            Assert.Equal(("", "IS", "", ""), (inv.GetSupplier().GetLegalCompanyId(), inv.GetAcCustomer().GetCountry(),
+                inv.GetDeliveryInv().GetActualDeliveryDt(), inv.GetPaymentMeans().GetPayDueDate()));
+
+            string creditNote = Data("creditnote.xml").Replace("<cbc:CompanyID>5405060120</cbc:CompanyID>", "<cbc:RegistrationName>Seljandi ehf.</cbc:RegistrationName>")
+                .Replace("<cbc:Name>Ísland</cbc:Name>", "<cbc:IdentificationCode>IS</cbc:IdentificationCode>")
+                .Replace("<cbc:ActualDeliveryDate>2026-04-28</cbc:ActualDeliveryDate>", "");
+            Assert.Equal((int)ResponseStatus.Success, GetCreditNoteByXml(out IdkBDocsCreditNote cn, creditNote));
+            Assert.Equal(("", "IS", ""), (cn.GetSupplier().GetLegalCompanyId(), cn.GetAcCustomer().GetCountry(), cn.GetDeliveryInv().GetActualDeliveryDt()));
+        }
+
+        [Fact]
         public void LogText_AppendsLinesToBelnovikLog()
         {
             string log = Path.Combine(Path.GetDirectoryName(typeof(BelnoVik).Assembly.Location), "belnovik.log");
