@@ -59,7 +59,7 @@ namespace Unimaze.Composer.Ubl21.Utils
                 foreach (var child in Children(element, member[..^4])) list.Add(Wrap(type.GetGenericArguments()[0], child));
                 return list;
             }
-            if (type.IsInterface) { var child = Children(element, member).FirstOrDefault(); return child == null ? null : Wrap(type, child); }
+            if (type.IsInterface) return Children(element, member).Select(c => Wrap(type, c)).FirstOrDefault();
             if (member == "Value") return Parse((Children(element, "Value").FirstOrDefault() ?? element)?.Value, type);
             if (type == typeof(string)) return (string)element?.Attribute(char.ToLowerInvariant(member[0]) + member[1..]) ?? "";
             return Parse(Children(element, member).FirstOrDefault()?.Value, type);
