@@ -1,4 +1,4 @@
-// Replacement of the UBL composer library, written for this project from the calls that 001_BelnoVik makes;
+// Replacement of the UBL composer library, written for this project from the calls that BelnoVik makes;
 // it is not the vendor's library. It reads UBL 2.1 XML through the interfaces of Ubl21.Interfaces and
 // Ubl21.Structures, and writes invoices through Tools.InvoiceCreator.
 using System;
