@@ -242,7 +242,7 @@ namespace BelnoVik
 
                         try
                         {
-                            ((dkSupplier)AcSupplier).PersonFirstName = m_UnimazeCreditNote.AccountingSupplierParty.Party.PersonList.Count > 0 ? m_UnimazeCreditNote.AccountingSupplierParty.Party.PersonList[0].FirstName.Value : "";
+                            ((dkSupplier)AcSupplier).PersonFirstName = m_UnimazeCreditNote.AccountingSupplierParty.Party.PersonList.Count > 0 && m_UnimazeCreditNote.AccountingSupplierParty.Party.PersonList[0].FirstNameSet ? m_UnimazeCreditNote.AccountingSupplierParty.Party.PersonList[0].FirstName.Value : "";
                         }
                         catch (Exception XpSuppPerson) { throw new Exception(string.Format("Error reading supplier party personlist firstname info {0}", XpSuppPerson.Message)); }
                     }

@@ -207,9 +207,11 @@ namespace BelnoVik.Tests
 
             string creditNote = Data("creditnote.xml").Replace("<cbc:CompanyID>5405060120</cbc:CompanyID>", "<cbc:RegistrationName>Seljandi ehf.</cbc:RegistrationName>")
                 .Replace("<cbc:Name>Ísland</cbc:Name>", "<cbc:IdentificationCode>IS</cbc:IdentificationCode>")
-                .Replace("<cbc:ActualDeliveryDate>2026-04-28</cbc:ActualDeliveryDate>", "");
+                .Replace("<cbc:ActualDeliveryDate>2026-04-28</cbc:ActualDeliveryDate>", "")
+                .Replace("<cac:PartyName><cbc:Name>Seljandi ehf.</cbc:Name></cac:PartyName>", "<cac:PartyName><cbc:Name>Seljandi ehf.</cbc:Name></cac:PartyName><cac:Person><cbc:FamilyName>Jónsson</cbc:FamilyName></cac:Person>");
             Assert.Equal((int)ResponseStatus.Success, GetCreditNoteByXml(out IdkBDocsCreditNote cn, creditNote));
-            Assert.Equal(("", "IS", ""), (cn.GetSupplier().GetLegalCompanyId(), cn.GetAcCustomer().GetCountry(), cn.GetDeliveryInv().GetActualDeliveryDt()));
+            Assert.Equal(("", "IS", "", ""), (cn.GetSupplier().GetLegalCompanyId(), cn.GetAcCustomer().GetCountry(), cn.GetDeliveryInv().GetActualDeliveryDt(),
+                cn.GetSupplier().GetPersonFirstName()));
         }
 
         [Fact]
