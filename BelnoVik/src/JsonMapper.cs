@@ -72,10 +72,10 @@ namespace BelnoVik
             {
                 // InvoiceDate counts milliseconds from this base, so 86400000 gives an issue date
                 // of 1970-01-02 00:00; the base has Unspecified kind.
-                DateTime UTCDate = new DateTime(1970, 1, 1, 0, 0, 0, 0);
+                DateTime epochStart = new DateTime(1970, 1, 1, 0, 0, 0, 0);
                 Invoice invoice = new Invoice();
                 InvoiceCreator creator = Billing.CreateInvoice(invoice, abbreviatedProfileId);
-                creator.SetHeader(objJSONData.InvoiceId.ToString(), UTCDate.AddMilliseconds(objJSONData.InvoiceDate),"ISK");
+                creator.SetHeader(objJSONData.InvoiceId.ToString(), epochStart.AddMilliseconds(objJSONData.InvoiceDate),"ISK");
                 // The customer text serves as both the legal identifier under scheme IS:KT and the
                 // name, and again as the name in SetCustomerInfo, whose address arguments are
                 // fixed literal strings.
@@ -93,9 +93,7 @@ namespace BelnoVik
                 // Totals are calculated with 0 as the first amount and the record's
                 // TotalAmountWithTax as the second.
                 creator.CalculateTotals(0.0M, objJSONData.TotalAmountWithTax);
-                object iRet = invoice.GetDocumentAsText();
-
-                return (string)iRet;
+                return (string)invoice.GetDocumentAsText();
             }
             catch(Exception ex)
             {

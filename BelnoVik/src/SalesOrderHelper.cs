@@ -32,13 +32,13 @@ namespace BelnoVik
         {
             Order xmlOrder = new Unimaze.Composer.Ubl21.Order();
             xmlOrder.SetDocument(xmlStr);
-            OrderParser parser = Billing.ParseOrder(xmlOrder);
+            Billing.ParseOrder(xmlOrder);
             return xmlOrder.GetDocumentAsText() as string;
         }
 
         public string GetXmlFromOrder(Order order)
         {
-            OrderParser parser = Billing.ParseOrder(order);
+            Billing.ParseOrder(order);
             // ToString throws NullReferenceException if GetDocumentAsText returns null, whereas
             // the as-casts in the other methods return null instead.
             return order.GetDocumentAsText().ToString();

@@ -64,13 +64,11 @@ namespace BelnoVik
             BuyerReference = m_UnimazeInvoice.BuyerReferenceSet ? m_UnimazeInvoice.BuyerReference.Value : "";
 
                 if (m_UnimazeInvoice.IssueDateSet) {
-                    DateTime tmpDt = m_UnimazeInvoice.IssueDate;
-                    DateTime tmpDt1 = tmpDt.Add(m_UnimazeInvoice.IssueTime.TimeOfDay);
-                    IssueDateSecFromEpoch = tmpDt1.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds / 1000f+"";
+                    DateTime issueDateTime = m_UnimazeInvoice.IssueDate.Add(m_UnimazeInvoice.IssueTime.TimeOfDay);
+                    IssueDateSecFromEpoch = issueDateTime.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds / 1000f+"";
                 }
                 if (m_UnimazeInvoice.DueDateSet) {
-                    DateTime tmpDt = m_UnimazeInvoice.DueDate;
-                    InvoiceDueDateSecFromEpoch = tmpDt.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds / 1000f+"";
+                    InvoiceDueDateSecFromEpoch = m_UnimazeInvoice.DueDate.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds / 1000f+"";
                 } else {
                     InvoiceDueDateSecFromEpoch = "";
                 }
@@ -85,7 +83,7 @@ namespace BelnoVik
         // AdditionalDocumentRef
         try {
             for (int i = 0; i < m_UnimazeInvoice.GetAdditionalDocumentRefCount(); i++) {
-                bool zeroWaste = false;
+                bool isDueDateRef = false;
                 if (AdditionalDocRefList == null) AdditionalDocRefList = new List<IdkAdditionalDocRef>();
                 dkAdditionalDocRef additionalDocRef = new dkAdditionalDocRef();
                 additionalDocRef.HasExternalRef = false;
@@ -117,9 +115,9 @@ namespace BelnoVik
                     if (m_UnimazeInvoice.GetAdditionalDocumentRef(i).DocumentDescriptionList.Count > 0) {
                         if (m_UnimazeInvoice.GetAdditionalDocumentRef(i).GetDocumentDescription(0).Value.Trim().ToLower() == "eindagi") {
                             if (m_UnimazeInvoice.GetAdditionalDocumentRef(i).IDSet) {
-                                DateTime tmpDt = DateTime.Parse(m_UnimazeInvoice.GetAdditionalDocumentRef(i).ID.Value);
-                                FinDueDtPeppolBis3 = tmpDt.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds / 1000f+"";
-                                zeroWaste = true;
+                                DateTime dueDate = DateTime.Parse(m_UnimazeInvoice.GetAdditionalDocumentRef(i).ID.Value);
+                                FinDueDtPeppolBis3 = dueDate.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds / 1000f+"";
+                                isDueDateRef = true;
                             }
                         }
                     }
@@ -132,7 +130,7 @@ namespace BelnoVik
                 } catch {
                     additionalDocRef.DocumentTypeCode = "";
                 }
-                if (!zeroWaste) {
+                if (!isDueDateRef) {
                     AdditionalDocRefList.Add(additionalDocRef);
                 }
             }
@@ -224,7 +222,7 @@ namespace BelnoVik
                         ((Supplier as dkSupplier).TaxScheme as dkPartyTaxScheme).TaxSchemeAgId = m_UnimazeInvoice.AccountingSupplierParty.Party.PartyTaxSchemeList[0].TaxScheme.IDSet ?
                                                    m_UnimazeInvoice.AccountingSupplierParty.Party.PartyTaxSchemeList[0].TaxScheme.ID.SchemeAgencyID : "";
                     }
-                    ((Supplier) as dkSupplier).PersonFirstName = m_UnimazeInvoice.AccountingSupplierParty.Party.PersonList.Count > 0 && m_UnimazeInvoice.AccountingSupplierParty.Party.PersonList[0].FirstNameSet ?
+                    (Supplier as dkSupplier).PersonFirstName = m_UnimazeInvoice.AccountingSupplierParty.Party.PersonList.Count > 0 && m_UnimazeInvoice.AccountingSupplierParty.Party.PersonList[0].FirstNameSet ?
                                                                 m_UnimazeInvoice.AccountingSupplierParty.Party.PersonList[0].FirstName.Value : "";
                 }
         }

@@ -71,11 +71,10 @@ namespace BelnoVik
 
                 // Only the first Note is kept; any further notes are ignored.
                 OrderNote = this.m_UnimazeOrder.GetNoteCount() > 0 ? this.m_UnimazeOrder.GetNote(0).Value : "";
-                DateTime ldDate = this.m_UnimazeOrder.IssueDate;
                 // IssueTime contributes only its time of day, added to IssueDate; ToUniversalTime
                 // then treats a value that is not already UTC as local time before it is measured
                 // from the Unix epoch.
-                DateTime compIssueDateDT = ldDate.Add(this.m_UnimazeOrder.IssueTime.TimeOfDay);
+                DateTime compIssueDateDT = this.m_UnimazeOrder.IssueDate.Add(this.m_UnimazeOrder.IssueTime.TimeOfDay);
                 // Example: a UTC value of 1970-01-01 00:01:30.500 is 90500 ms, divided by 1000
                 // into 90.5, and stored as that number's text.
                 IssueDateSecFromEpoch = ((compIssueDateDT.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds) / 1000.0).ToString();

@@ -393,8 +393,7 @@ namespace BelnoVik
 
                     Unimaze.Composer.Ubl21.Interfaces.IDelivery DeliveryData = m_UnimazeCreditNote.GetDelivery(0);
 
-                    DateTime ActulDel = DeliveryData.ActualDeliveryDate;
-                    ((dkDeliveryInvoice)DeliveryInv).ActualDeliveryDt = DeliveryData.ActualDeliveryDateSet ? (ActulDel.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds / 1000d).ToString() : "";
+                    ((dkDeliveryInvoice)DeliveryInv).ActualDeliveryDt = DeliveryData.ActualDeliveryDateSet ? (DeliveryData.ActualDeliveryDate.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds / 1000d).ToString() : "";
                     
                     if (DeliveryData.DeliveryLocationSet)
                     {
