@@ -75,12 +75,10 @@ namespace BelnoVik
         }
         public static string ConvertOrderToJson(Order so)
         {
-            string sRes = "";
             try
             {
-                OrderParser parser = Billing.ParseOrder(so);
-                sRes = JsonConvert.SerializeXNode(System.Xml.Linq.XDocument.Parse((string)so.GetDocumentAsText()));
-                return sRes;
+                Billing.ParseOrder(so);
+                return JsonConvert.SerializeXNode(System.Xml.Linq.XDocument.Parse((string)so.GetDocumentAsText()));
             }
             catch (Exception ex)
             {
@@ -124,13 +122,6 @@ namespace BelnoVik
 
                 so.RecordId = Convert.ToInt32(((JValue)o["RecordId"]).Value);
                 so.SalesStatus = Convert.ToInt32(((JValue)o["SalesStatus"]).Value);
-                so.InvoiceId = Convert.ToInt32(((JValue)o["InvoiceId"]).Value);
-                so.InvoiceNumber = Convert.ToInt32(((JValue)o["InvoiceNumber"]).Value);
-                so.Description = Convert.ToString(((JValue)o["Description"]).Value);
-                so.Customer = Convert.ToString(((JValue)o["Customer"]).Value);
-                so.CustomerId = Convert.ToInt32(((JValue)o["CustomerId"]).Value);
-                so.SalesPerson = Convert.ToString(((JValue)o["SalesPerson"]).Value);
-                so.InvoiceDate = Convert.ToInt64(((JValue)o["InvoiceDate"]).Value);
                 so.InvoiceId = Convert.ToInt32(((JValue)o["InvoiceId"]).Value);
                 so.InvoiceNumber = Convert.ToInt32(((JValue)o["InvoiceNumber"]).Value);
                 so.Description = Convert.ToString(((JValue)o["Description"]).Value);
