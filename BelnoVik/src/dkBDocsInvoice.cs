@@ -378,10 +378,10 @@ namespace BelnoVik
                 AllowanceChargeList = new List<IdkAllowanceCharge>();
                 foreach (Unimaze.Composer.Ubl21.Interfaces.IAllowanceCharge allowanceChrg in m_UnimazeInvoice.AllowanceChargeList) {
                     dkAllowanceCharge allowanceCharge = new dkAllowanceCharge();
-                    allowanceCharge.Amount = (double)(allowanceChrg.AmountSet ? allowanceChrg.Amount.Value : (decimal)0);
+                    allowanceCharge.Amount = (double)(allowanceChrg.AmountSet ? allowanceChrg.Amount.Value : 0m);
                     allowanceCharge.AmountCurr = allowanceChrg.AmountSet ? allowanceChrg.Amount.CurrencyID : "";
 
-                    allowanceCharge.BaseAmount = (double)(allowanceChrg.BaseAmountSet ? allowanceChrg.BaseAmount.Value : (decimal)0);
+                    allowanceCharge.BaseAmount = (double)(allowanceChrg.BaseAmountSet ? allowanceChrg.BaseAmount.Value : 0m);
                     allowanceCharge.BaseAmountCurr = allowanceChrg.BaseAmountSet ? allowanceChrg.BaseAmount.CurrencyID : "";
 
                     allowanceCharge.ChargeIndicator = allowanceChrg.ChargeIndicatorSet ? allowanceChrg.ChargeIndicator : false;
@@ -394,7 +394,7 @@ namespace BelnoVik
                     allowanceCharge.ChargeReason = allowanceChrg.AllowanceChargeReasonList.Count > 0 ? allowanceChrg.AllowanceChargeReasonList[0].Value : "";
                     allowanceCharge.ChargeReasonCode = allowanceChrg.AllowanceChargeReasonCodeSet ? allowanceChrg.AllowanceChargeReasonCode.Value : "";
 
-                    allowanceCharge.MultiplierFactNum = (double)(allowanceChrg.MultiplierFactorNumericSet ? allowanceChrg.MultiplierFactorNumeric : (decimal)0);
+                    allowanceCharge.MultiplierFactNum = (double)(allowanceChrg.MultiplierFactorNumericSet ? allowanceChrg.MultiplierFactorNumeric : 0m);
 
                     AllowanceChargeList.Add(allowanceCharge);
                 }
@@ -409,22 +409,22 @@ namespace BelnoVik
             foreach (Unimaze.Composer.Ubl21.Interfaces.ITaxTotal taxTotal in m_UnimazeInvoice.TaxTotalList) {
                 if (TaxTotalList == null) TaxTotalList = new List<IdkTaxTotal>();
                 dkTaxTotal taxTotalItem = new dkTaxTotal();
-                taxTotalItem.TaxAmountVal = (double)(taxTotal.TaxAmountSet ? taxTotal.TaxAmount.Value : (decimal)0);
+                taxTotalItem.TaxAmountVal = (double)(taxTotal.TaxAmountSet ? taxTotal.TaxAmount.Value : 0m);
                 taxTotalItem.TaxAmountCurrency = taxTotal.TaxAmountSet ? taxTotal.TaxAmount.CurrencyID : "";
 
                 foreach (Unimaze.Composer.Ubl21.Interfaces.ITaxSubtotal taxSubTotal in taxTotal.TaxSubtotalList) {
                     if (taxTotalItem.SubTotalList == null) taxTotalItem.SubTotalList = new List<IdkTaxSubTotal>();
                     dkTaxSubTotal taxSubTotalItem = new dkTaxSubTotal();
-                    taxSubTotalItem.TaxableAmount = (double)(taxSubTotal.TaxableAmountSet ? taxSubTotal.TaxableAmount.Value : (decimal)0);
+                    taxSubTotalItem.TaxableAmount = (double)(taxSubTotal.TaxableAmountSet ? taxSubTotal.TaxableAmount.Value : 0m);
                     taxSubTotalItem.TaxableAmountCurrency = taxSubTotal.TaxableAmountSet ? taxSubTotal.TaxableAmount.CurrencyID : "";
-                    taxSubTotalItem.TaxAmount = (double)(taxSubTotal.TaxAmountSet ? taxSubTotal.TaxAmount.Value : (decimal)0);
+                    taxSubTotalItem.TaxAmount = (double)(taxSubTotal.TaxAmountSet ? taxSubTotal.TaxAmount.Value : 0m);
                     taxSubTotalItem.TaxAmountCurrency = taxSubTotal.TaxAmountSet ? taxSubTotal.TaxAmount.CurrencyID  : "";
                     if (taxSubTotal.TaxCategorySet) {
                         taxSubTotalItem.TaxCategory = new dkTaxCategory();
                         (taxSubTotalItem.TaxCategory as dkTaxCategory).IdValue = taxSubTotal.TaxCategory.IDSet ? taxSubTotal.TaxCategory.ID.Value : "";
                         (taxSubTotalItem.TaxCategory as dkTaxCategory).IdSchemeAgencyId = taxSubTotal.TaxCategory.IDSet ? taxSubTotal.TaxCategory.ID.SchemeAgencyID : "";
                         (taxSubTotalItem.TaxCategory as dkTaxCategory).IdSchemeId = taxSubTotal.TaxCategory.IDSet ? taxSubTotal.TaxCategory.ID.SchemeID : "";
-                        (taxSubTotalItem.TaxCategory as dkTaxCategory).Percent = (double)(taxSubTotal.TaxCategory.PercentSet ? taxSubTotal.TaxCategory.Percent : (decimal)0);
+                        (taxSubTotalItem.TaxCategory as dkTaxCategory).Percent = (double)(taxSubTotal.TaxCategory.PercentSet ? taxSubTotal.TaxCategory.Percent : 0m);
                         (taxSubTotalItem.TaxCategory as dkTaxCategory).TaxSchemeIdVal = taxSubTotal.TaxCategory.TaxScheme.IDSet ? taxSubTotal.TaxCategory.TaxScheme.ID.Value : "";
                         (taxSubTotalItem.TaxCategory as dkTaxCategory).TaxSchemeIdSchemeAId = taxSubTotal.TaxCategory.TaxScheme.IDSet ? taxSubTotal.TaxCategory.TaxScheme.ID.SchemeAgencyID : "";
                         (taxSubTotalItem.TaxCategory as dkTaxCategory).TaxSchemeIdSchemeId = taxSubTotal.TaxCategory.TaxScheme.IDSet ? taxSubTotal.TaxCategory.TaxScheme.ID.SchemeID : "";
@@ -444,22 +444,22 @@ namespace BelnoVik
         try {
             if (m_UnimazeInvoice.LegalMonetaryTotalSet) {
                 LegalMonTotal = new dkLegalMonetaryTotal();
-                (LegalMonTotal as dkLegalMonetaryTotal).LineExtAmount = (double)(m_UnimazeInvoice.LegalMonetaryTotal.LineExtensionAmountSet ? m_UnimazeInvoice.LegalMonetaryTotal.LineExtensionAmount.Value : (decimal)0);
+                (LegalMonTotal as dkLegalMonetaryTotal).LineExtAmount = (double)(m_UnimazeInvoice.LegalMonetaryTotal.LineExtensionAmountSet ? m_UnimazeInvoice.LegalMonetaryTotal.LineExtensionAmount.Value : 0m);
                 (LegalMonTotal as dkLegalMonetaryTotal).LineExtAmountCurr = m_UnimazeInvoice.LegalMonetaryTotal.LineExtensionAmountSet ? m_UnimazeInvoice.LegalMonetaryTotal.LineExtensionAmount.CurrencyID : "";
 
-                (LegalMonTotal as dkLegalMonetaryTotal).PayableAmount = (double)(m_UnimazeInvoice.LegalMonetaryTotal.PayableAmountSet ? m_UnimazeInvoice.LegalMonetaryTotal.PayableAmount.Value : (decimal)0);
+                (LegalMonTotal as dkLegalMonetaryTotal).PayableAmount = (double)(m_UnimazeInvoice.LegalMonetaryTotal.PayableAmountSet ? m_UnimazeInvoice.LegalMonetaryTotal.PayableAmount.Value : 0m);
                 (LegalMonTotal as dkLegalMonetaryTotal).PayableAmountCurr =  m_UnimazeInvoice.LegalMonetaryTotal.PayableAmountSet ? m_UnimazeInvoice.LegalMonetaryTotal.PayableAmount.CurrencyID : "";
 
-                (LegalMonTotal as dkLegalMonetaryTotal).TaxExclAmount = (double)(m_UnimazeInvoice.LegalMonetaryTotal.TaxExclusiveAmountSet ? m_UnimazeInvoice.LegalMonetaryTotal.TaxExclusiveAmount.Value : (decimal)0);
+                (LegalMonTotal as dkLegalMonetaryTotal).TaxExclAmount = (double)(m_UnimazeInvoice.LegalMonetaryTotal.TaxExclusiveAmountSet ? m_UnimazeInvoice.LegalMonetaryTotal.TaxExclusiveAmount.Value : 0m);
                 (LegalMonTotal as dkLegalMonetaryTotal).TaxExclAmountCurr = m_UnimazeInvoice.LegalMonetaryTotal.TaxExclusiveAmountSet ? m_UnimazeInvoice.LegalMonetaryTotal.TaxExclusiveAmount.CurrencyID : "";
 
-                (LegalMonTotal as dkLegalMonetaryTotal).TaxInclAmount = (double)(m_UnimazeInvoice.LegalMonetaryTotal.TaxInclusiveAmountSet ? m_UnimazeInvoice.LegalMonetaryTotal.TaxInclusiveAmount.Value : (decimal)0);
+                (LegalMonTotal as dkLegalMonetaryTotal).TaxInclAmount = (double)(m_UnimazeInvoice.LegalMonetaryTotal.TaxInclusiveAmountSet ? m_UnimazeInvoice.LegalMonetaryTotal.TaxInclusiveAmount.Value : 0m);
                 (LegalMonTotal as dkLegalMonetaryTotal).TaxInclAmountCurr = m_UnimazeInvoice.LegalMonetaryTotal.TaxInclusiveAmountSet ? m_UnimazeInvoice.LegalMonetaryTotal.TaxInclusiveAmount.CurrencyID : "";
 
-                (LegalMonTotal as dkLegalMonetaryTotal).PrepaidAmount = (double)(m_UnimazeInvoice.LegalMonetaryTotal.PrepaidAmountSet ? m_UnimazeInvoice.LegalMonetaryTotal.PrepaidAmount.Value : (decimal)0);
+                (LegalMonTotal as dkLegalMonetaryTotal).PrepaidAmount = (double)(m_UnimazeInvoice.LegalMonetaryTotal.PrepaidAmountSet ? m_UnimazeInvoice.LegalMonetaryTotal.PrepaidAmount.Value : 0m);
                 (LegalMonTotal as dkLegalMonetaryTotal).PrepaidAmountCurr = m_UnimazeInvoice.LegalMonetaryTotal.PrepaidAmountSet ? m_UnimazeInvoice.LegalMonetaryTotal.PrepaidAmount.CurrencyID : "";
 
-                (LegalMonTotal as dkLegalMonetaryTotal).PayableRoundingAmount = (double)(m_UnimazeInvoice.LegalMonetaryTotal.PayableRoundingAmountSet ? m_UnimazeInvoice.LegalMonetaryTotal.PayableRoundingAmount.Value : (decimal)0);
+                (LegalMonTotal as dkLegalMonetaryTotal).PayableRoundingAmount = (double)(m_UnimazeInvoice.LegalMonetaryTotal.PayableRoundingAmountSet ? m_UnimazeInvoice.LegalMonetaryTotal.PayableRoundingAmount.Value : 0m);
                 (LegalMonTotal as dkLegalMonetaryTotal).PayableRoundingAmountCurr = m_UnimazeInvoice.LegalMonetaryTotal.PayableRoundingAmountSet ? m_UnimazeInvoice.LegalMonetaryTotal.PayableRoundingAmount.CurrencyID : "";
             }
         }
@@ -474,10 +474,10 @@ namespace BelnoVik
 
                 dkBDocsInvoiceLine line = new dkBDocsInvoiceLine();
                 line.IdValue = invObj.IDSet ? invObj.ID.Value : "";
-                line.InvQuantity = (double)(invObj.InvoicedQuantitySet ? invObj.InvoicedQuantity.Value : (decimal)0);
+                line.InvQuantity = (double)(invObj.InvoicedQuantitySet ? invObj.InvoicedQuantity.Value : 0m);
                 line.InvQuantityUnitCode = invObj.InvoicedQuantitySet ? invObj.InvoicedQuantity.UnitCode : "C62";
                 if (line.InvQuantityUnitCode == "") line.InvQuantityUnitCode = "C62";
-                line.LineExtentionAmount = (double)(invObj.LineExtensionAmountSet ? invObj.LineExtensionAmount.Value : (decimal)0);
+                line.LineExtentionAmount = (double)(invObj.LineExtensionAmountSet ? invObj.LineExtensionAmount.Value : 0m);
 
                 line.AccountingCost = invObj.AccountingCostSet ? invObj.AccountingCost.Value : "";
                 line.AccountingCostCode = invObj.AccountingCostCodeSet ? invObj.AccountingCostCode.Value : ""; 
@@ -491,7 +491,7 @@ namespace BelnoVik
                     line.ItemClassifiedTaxCat = invObj.Item.GetClassifiedTaxCategoryCount() > 0 ? invObj.Item.GetClassifiedTaxCategory(0).ID.Value : "";
                     if (invObj.Item.GetClassifiedTaxCategoryCount() > 0) {
                         line.ItemClassifiedTaxPercent = (double)(invObj.Item.GetClassifiedTaxCategory(0).PercentSet ? 
-                                                               invObj.Item.GetClassifiedTaxCategory(0).Percent : (decimal)-1);
+                                                               invObj.Item.GetClassifiedTaxCategory(0).Percent : -1m);
                         item.ClassifiedTaxCatPercent = line.ItemClassifiedTaxPercent;
                         item.ClassifiedTaxCatId = line.ItemClassifiedTaxCat;
                         item.ClassifiedTaxCatSchemeId = invObj.Item.GetClassifiedTaxCategory(0).TaxSchemeSet ? 
@@ -547,10 +547,10 @@ namespace BelnoVik
 
                     foreach (Unimaze.Composer.Ubl21.Interfaces.IAllowanceCharge allowanceChrg in invObj.AllowanceChargeList) {
                         dkAllowanceCharge allowance = new dkAllowanceCharge();
-                        allowance.Amount = (double)(allowanceChrg.AmountSet ? allowanceChrg.Amount.Value : (decimal)0);
+                        allowance.Amount = (double)(allowanceChrg.AmountSet ? allowanceChrg.Amount.Value : 0m);
                         allowance.AmountCurr = allowanceChrg.AmountSet ? allowanceChrg.Amount.CurrencyID : "";
 
-                        allowance.BaseAmount = (double)(allowanceChrg.BaseAmountSet ? allowanceChrg.BaseAmount.Value : (decimal)0);
+                        allowance.BaseAmount = (double)(allowanceChrg.BaseAmountSet ? allowanceChrg.BaseAmount.Value : 0m);
                         allowance.BaseAmountCurr = allowanceChrg.BaseAmountSet ? allowanceChrg.BaseAmount.CurrencyID : "";
 
                         allowance.ChargeIndicator = allowanceChrg.ChargeIndicatorSet ? allowanceChrg.ChargeIndicator : false;
@@ -558,7 +558,7 @@ namespace BelnoVik
                         allowance.ChargeReason = allowanceChrg.AllowanceChargeReasonList.Count > 0 ? allowanceChrg.AllowanceChargeReasonList[0].Value : "";
                         allowance.ChargeReasonCode = allowanceChrg.AllowanceChargeReasonCodeSet ? allowanceChrg.AllowanceChargeReasonCode.Value : "";
 
-                        allowance.MultiplierFactNum = (double)(allowanceChrg.MultiplierFactorNumericSet ? allowanceChrg.MultiplierFactorNumeric : (decimal)0);
+                        allowance.MultiplierFactNum = (double)(allowanceChrg.MultiplierFactorNumericSet ? allowanceChrg.MultiplierFactorNumeric : 0m);
 
                         line.AllowanceChargeList.Add(allowance);
                     }
@@ -566,10 +566,10 @@ namespace BelnoVik
 
                 if (invObj.PriceSet) {
                     line.Price = new dkPrice();
-                    (line.Price as dkPrice).PriceAmount = (double)(invObj.Price.PriceAmountSet ? invObj.Price.PriceAmount.Value : (decimal)0);
+                    (line.Price as dkPrice).PriceAmount = (double)(invObj.Price.PriceAmountSet ? invObj.Price.PriceAmount.Value : 0m);
                     (line.Price as dkPrice).PriceAmountCurr = invObj.Price.PriceAmountSet ? invObj.Price.PriceAmount.CurrencyID : "" ;
 
-                    (line.Price as dkPrice).BaseQuantity = (double)(invObj.Price.BaseQuantitySet ? invObj.Price.BaseQuantity.Value : (decimal)0);
+                    (line.Price as dkPrice).BaseQuantity = (double)(invObj.Price.BaseQuantitySet ? invObj.Price.BaseQuantity.Value : 0m);
                     (line.Price as dkPrice).BaseQuantityUC = invObj.Price.BaseQuantitySet ? invObj.Price.BaseQuantity.UnitCode : "";
 
                     if (invObj.Price.AllowanceChargeList.Count > 0) {
@@ -577,10 +577,10 @@ namespace BelnoVik
 
                         foreach (Unimaze.Composer.Ubl21.Interfaces.IAllowanceCharge allowanceChrg in invObj.Price.AllowanceChargeList) {
                             dkAllowanceCharge allowance = new dkAllowanceCharge();
-                            allowance.Amount = (double)(allowanceChrg.AmountSet ? allowanceChrg.Amount.Value : (decimal)0);
+                            allowance.Amount = (double)(allowanceChrg.AmountSet ? allowanceChrg.Amount.Value : 0m);
                             allowance.AmountCurr = allowanceChrg.AmountSet ? allowanceChrg.Amount.CurrencyID : "";
 
-                            allowance.BaseAmount = (double)(allowanceChrg.BaseAmountSet ? allowanceChrg.BaseAmount.Value : (decimal)0);
+                            allowance.BaseAmount = (double)(allowanceChrg.BaseAmountSet ? allowanceChrg.BaseAmount.Value : 0m);
                             allowance.BaseAmountCurr = allowanceChrg.BaseAmountSet ? allowanceChrg.BaseAmount.CurrencyID : "";
 
                             allowance.ChargeIndicator = allowanceChrg.ChargeIndicatorSet ? allowanceChrg.ChargeIndicator : false;
@@ -588,7 +588,7 @@ namespace BelnoVik
                             allowance.ChargeReason = allowanceChrg.AllowanceChargeReasonList.Count > 0 ? allowanceChrg.AllowanceChargeReasonList[0].Value : "";
                             allowance.ChargeReasonCode = allowanceChrg.AllowanceChargeReasonCodeSet ? allowanceChrg.AllowanceChargeReasonCode.Value : "";
 
-                            allowance.MultiplierFactNum = (double)(allowanceChrg.MultiplierFactorNumericSet ? allowanceChrg.MultiplierFactorNumeric : (decimal)0);
+                            allowance.MultiplierFactNum = (double)(allowanceChrg.MultiplierFactorNumericSet ? allowanceChrg.MultiplierFactorNumeric : 0m);
 
                             (line.Price as dkPrice).AllowanceChargeList.Add(allowance);
                         }
@@ -600,23 +600,23 @@ namespace BelnoVik
 
                     foreach (Unimaze.Composer.Ubl21.Interfaces.ITaxTotal taxTotal in invObj.TaxTotalList) {
                         dkTaxTotal taxTotalItem = new dkTaxTotal();
-                        taxTotalItem.TaxAmountVal = (double)(taxTotal.TaxAmountSet ? taxTotal.TaxAmount.Value : (decimal)0);
+                        taxTotalItem.TaxAmountVal = (double)(taxTotal.TaxAmountSet ? taxTotal.TaxAmount.Value : 0m);
                         taxTotalItem.TaxAmountCurrency = taxTotal.TaxAmountSet ? taxTotal.TaxAmount.CurrencyID : "";
 
                         foreach (Unimaze.Composer.Ubl21.Interfaces.ITaxSubtotal taxSubTotal in taxTotal.TaxSubtotalList) {
                             if (taxTotalItem.SubTotalList == null) taxTotalItem.SubTotalList = new List<IdkTaxSubTotal>();
                             dkTaxSubTotal taxSubTotalItem = new dkTaxSubTotal();
 
-                            taxSubTotalItem.TaxableAmount = (double)(taxSubTotal.TaxableAmountSet ? taxSubTotal.TaxableAmount.Value : (decimal)0);
+                            taxSubTotalItem.TaxableAmount = (double)(taxSubTotal.TaxableAmountSet ? taxSubTotal.TaxableAmount.Value : 0m);
                             taxSubTotalItem.TaxableAmountCurrency = taxSubTotal.TaxableAmountSet ? taxSubTotal.TaxableAmount.CurrencyID : "";
-                            taxSubTotalItem.TaxAmount = (double)(taxSubTotal.TaxAmountSet ? taxSubTotal.TaxAmount.Value : (decimal)0);
+                            taxSubTotalItem.TaxAmount = (double)(taxSubTotal.TaxAmountSet ? taxSubTotal.TaxAmount.Value : 0m);
                             taxSubTotalItem.TaxAmountCurrency = taxSubTotal.TaxAmountSet ? taxSubTotal.TaxAmount.CurrencyID : "";
                             if (taxSubTotal.TaxCategorySet) {
                                 taxSubTotalItem.TaxCategory = new dkTaxCategory();
                                 (taxSubTotalItem.TaxCategory as dkTaxCategory).IdValue = taxSubTotal.TaxCategory.IDSet ? taxSubTotal.TaxCategory.ID.Value : "";
                                 (taxSubTotalItem.TaxCategory as dkTaxCategory).IdSchemeAgencyId = taxSubTotal.TaxCategory.IDSet ? taxSubTotal.TaxCategory.ID.SchemeAgencyID : "";
                                 (taxSubTotalItem.TaxCategory as dkTaxCategory).IdSchemeId = taxSubTotal.TaxCategory.IDSet ? taxSubTotal.TaxCategory.ID.SchemeID : "";
-                                (taxSubTotalItem.TaxCategory as dkTaxCategory).Percent = (double)(taxSubTotal.TaxCategory.PercentSet ? taxSubTotal.TaxCategory.Percent : (decimal)0);
+                                (taxSubTotalItem.TaxCategory as dkTaxCategory).Percent = (double)(taxSubTotal.TaxCategory.PercentSet ? taxSubTotal.TaxCategory.Percent : 0m);
                                 (taxSubTotalItem.TaxCategory as dkTaxCategory).TaxSchemeIdVal = taxSubTotal.TaxCategory.TaxSchemeSet ? taxSubTotal.TaxCategory.TaxScheme.ID.Value : "";
                                 (taxSubTotalItem.TaxCategory as dkTaxCategory).TaxSchemeIdName = taxSubTotal.TaxCategory.TaxSchemeSet ? taxSubTotal.TaxCategory.TaxScheme.ID.SchemeName : "";
                                 (taxSubTotalItem.TaxCategory as dkTaxCategory).TaxSchemeIdSchemeAId = taxSubTotal.TaxCategory.TaxSchemeSet ? taxSubTotal.TaxCategory.TaxScheme.ID.SchemeAgencyID : "";
