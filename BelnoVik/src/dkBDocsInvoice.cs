@@ -65,15 +65,15 @@ namespace BelnoVik
 
                 if (m_UnimazeInvoice.IssueDateSet) {
                     DateTime issueDateTime = m_UnimazeInvoice.IssueDate.Add(m_UnimazeInvoice.IssueTime.TimeOfDay);
-                    IssueDateSecFromEpoch = issueDateTime.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds / 1000f+"";
+                    IssueDateSecFromEpoch = issueDateTime.ToUniversalTime().Subtract(DateTime.UnixEpoch).TotalMilliseconds / 1000f+"";
                 }
                 if (m_UnimazeInvoice.DueDateSet) {
-                    InvoiceDueDateSecFromEpoch = m_UnimazeInvoice.DueDate.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds / 1000f+"";
+                    InvoiceDueDateSecFromEpoch = m_UnimazeInvoice.DueDate.ToUniversalTime().Subtract(DateTime.UnixEpoch).TotalMilliseconds / 1000f+"";
                 } else {
                     InvoiceDueDateSecFromEpoch = "";
                 }
                 if (m_UnimazeInvoice.TaxPointDateSet) {
-                    TaxPointDate = m_UnimazeInvoice.TaxPointDate.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds / 1000f+""; }
+                    TaxPointDate = m_UnimazeInvoice.TaxPointDate.ToUniversalTime().Subtract(DateTime.UnixEpoch).TotalMilliseconds / 1000f+""; }
                 else
                     TaxPointDate = IssueDateSecFromEpoch;
 	    } catch (Exception e) {
@@ -116,7 +116,7 @@ namespace BelnoVik
                         if (m_UnimazeInvoice.GetAdditionalDocumentRef(i).GetDocumentDescription(0).Value.Trim().ToLower() == "eindagi") {
                             if (m_UnimazeInvoice.GetAdditionalDocumentRef(i).IDSet) {
                                 DateTime dueDate = DateTime.Parse(m_UnimazeInvoice.GetAdditionalDocumentRef(i).ID.Value);
-                                FinDueDtPeppolBis3 = dueDate.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds / 1000f+"";
+                                FinDueDtPeppolBis3 = dueDate.ToUniversalTime().Subtract(DateTime.UnixEpoch).TotalMilliseconds / 1000f+"";
                                 isDueDateRef = true;
                             }
                         }
@@ -296,7 +296,7 @@ namespace BelnoVik
                 DeliveryInv = new dkDeliveryInvoice();
                 Unimaze.Composer.Ubl21.Interfaces.IDelivery delivery = m_UnimazeInvoice.GetDelivery(0);
                 (DeliveryInv as dkDeliveryInvoice).ActualDeliveryDt = !delivery.ActualDeliveryDateSet ? "" : delivery.ActualDeliveryDate.ToUniversalTime()
-                                                .Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds / 1000f+"";
+                                                .Subtract(DateTime.UnixEpoch).TotalMilliseconds / 1000f+"";
                 if (delivery.DeliveryLocationSet) {
                     Unimaze.Composer.Ubl21.Interfaces.ILocation location = delivery.DeliveryLocation;
                     dkDeliveryLocation deliveryLocation = new dkDeliveryLocation();
@@ -329,7 +329,7 @@ namespace BelnoVik
                 (PaymentMeans as dkPaymentMeans).PayMeansCodeListId = m_UnimazeInvoice.GetPaymentMeans(0).PaymentMeansCodeSet ? m_UnimazeInvoice.GetPaymentMeans(0).PaymentMeansCode.ListID : "";
                 (PaymentMeans as dkPaymentMeans).PayMeansCodeLAId = m_UnimazeInvoice.GetPaymentMeans(0).PaymentMeansCodeSet ? m_UnimazeInvoice.GetPaymentMeans(0).PaymentMeansCode.ListAgencyID : "";
                 (PaymentMeans as dkPaymentMeans).PaymentId = m_UnimazeInvoice.GetPaymentMeans(0).GetPaymentIDCount() > 0 ? m_UnimazeInvoice.GetPaymentMeans(0).GetPaymentID(0).Value : "";
-                (PaymentMeans as dkPaymentMeans).PayDueDate = !m_UnimazeInvoice.GetPaymentMeans(0).PaymentDueDateSet ? "" : m_UnimazeInvoice.GetPaymentMeans(0).PaymentDueDate.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds/1000f+"";
+                (PaymentMeans as dkPaymentMeans).PayDueDate = !m_UnimazeInvoice.GetPaymentMeans(0).PaymentDueDateSet ? "" : m_UnimazeInvoice.GetPaymentMeans(0).PaymentDueDate.ToUniversalTime().Subtract(DateTime.UnixEpoch).TotalMilliseconds/1000f+"";
                 if (m_UnimazeInvoice.GetPaymentMeans(0).PayeeFinancialAccountSet) {
                     (PaymentMeans as dkPaymentMeans).PayeeFinancialAccId = m_UnimazeInvoice.GetPaymentMeans(0).PayeeFinancialAccount.IDSet ? m_UnimazeInvoice.GetPaymentMeans(0).PayeeFinancialAccount.ID.Value : "0";
                     (PaymentMeans as dkPaymentMeans).PayeeAccTypeCode = m_UnimazeInvoice.GetPaymentMeans(0).PayeeFinancialAccount.AccountTypeCodeSet ? m_UnimazeInvoice.GetPaymentMeans(0).PayeeFinancialAccount.AccountTypeCode.Value : "0";
@@ -359,7 +359,7 @@ namespace BelnoVik
                 (PaymentTerms as dkPaymentTerms).PenPerStartDt = m_UnimazeInvoice.GetPaymentTerms(0).PenaltyPeriodSet == false ? "" :
                                                                  m_UnimazeInvoice.GetPaymentTerms(0).PenaltyPeriod.StartDate.ToShortDateString();
                 if (m_UnimazeInvoice.GetPaymentTerms(0).SettlementPeriodSet) { 
-                    (PaymentTerms as dkPaymentTerms).SettlePerStartDt = m_UnimazeInvoice.GetPaymentTerms(0).SettlementPeriod.StartDate.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds/1000f+"";
+                    (PaymentTerms as dkPaymentTerms).SettlePerStartDt = m_UnimazeInvoice.GetPaymentTerms(0).SettlementPeriod.StartDate.ToUniversalTime().Subtract(DateTime.UnixEpoch).TotalMilliseconds/1000f+"";
                     }
                     else {
                         (PaymentTerms as dkPaymentTerms).SettlePerStartDt = "0";
@@ -528,7 +528,7 @@ namespace BelnoVik
                                 (lotIdentif as dkLotIdentification).LotNumberId = itemInst.LotIdentification.LotNumberIDSet ?
                                                                           itemInst.LotIdentification.LotNumberID.Value : "";
                                 (lotIdentif as dkLotIdentification).ExpiryDate = !itemInst.LotIdentification.ExpiryDateSet ? "" : itemInst.LotIdentification.ExpiryDate.ToUniversalTime()
-                                                                           .Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds/1000f+"";
+                                                                           .Subtract(DateTime.UnixEpoch).TotalMilliseconds/1000f+"";
                                 (itemInstance as dkItemInstance).LotIdentification = lotIdentif;
                                 (itemInstance as dkItemInstance).LotIdVal = itemInst.LotIdentification.LotNumberIDSet ? itemInst.LotIdentification.LotNumberID.Value : "";
                                 (itemInstance as dkItemInstance).LotIdSchemeId = itemInst.LotIdentification.LotNumberIDSet ? itemInst.LotIdentification.LotNumberID.SchemeID : "";

@@ -77,7 +77,7 @@ namespace BelnoVik
                 DateTime compIssueDateDT = this.m_UnimazeOrder.IssueDate.Add(this.m_UnimazeOrder.IssueTime.TimeOfDay);
                 // Example: a UTC value of 1970-01-01 00:01:30.500 is 90500 ms, divided by 1000
                 // into 90.5, and stored as that number's text.
-                IssueDateSecFromEpoch = ((compIssueDateDT.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds) / 1000.0).ToString();
+                IssueDateSecFromEpoch = ((compIssueDateDT.ToUniversalTime().Subtract(DateTime.UnixEpoch).TotalMilliseconds) / 1000.0).ToString();
             }
             catch (Exception e)
             {
@@ -204,8 +204,8 @@ namespace BelnoVik
                     // from the header stage, which must therefore run first.
                     if (xmlDel.RequestedDeliveryPeriodSet)
                     {
-                        (Delivery as dkDelivery).ReqDelPerStartDt = ((xmlDel.RequestedDeliveryPeriod.StartDate.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds) / 1000.0).ToString();
-                        (Delivery as dkDelivery).ReqDelPerEndDt = ((xmlDel.RequestedDeliveryPeriod.EndDate.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds) / 1000.0).ToString();
+                        (Delivery as dkDelivery).ReqDelPerStartDt = ((xmlDel.RequestedDeliveryPeriod.StartDate.ToUniversalTime().Subtract(DateTime.UnixEpoch).TotalMilliseconds) / 1000.0).ToString();
+                        (Delivery as dkDelivery).ReqDelPerEndDt = ((xmlDel.RequestedDeliveryPeriod.EndDate.ToUniversalTime().Subtract(DateTime.UnixEpoch).TotalMilliseconds) / 1000.0).ToString();
                     }
                     else
                     {

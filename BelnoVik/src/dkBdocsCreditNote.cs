@@ -67,9 +67,9 @@ namespace BelnoVik
                 if (m_UnimazeCreditNote.IssueDateSet)
                 {
                     DateTime IssueTime = m_UnimazeCreditNote.IssueDate.Add(m_UnimazeCreditNote.IssueTime.TimeOfDay);
-                    IssueDateSecFromEpoch = (IssueTime.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds / 1000d).ToString();
+                    IssueDateSecFromEpoch = (IssueTime.ToUniversalTime().Subtract(DateTime.UnixEpoch).TotalMilliseconds / 1000d).ToString();
                 }
-                if (m_UnimazeCreditNote.TaxPointDateSet) TaxPointDateSecFromEpoch = (m_UnimazeCreditNote.TaxPointDate.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds / 1000d).ToString();
+                if (m_UnimazeCreditNote.TaxPointDateSet) TaxPointDateSecFromEpoch = (m_UnimazeCreditNote.TaxPointDate.ToUniversalTime().Subtract(DateTime.UnixEpoch).TotalMilliseconds / 1000d).ToString();
 
                 Note = m_UnimazeCreditNote.GetNoteCount() > 0 ? m_UnimazeCreditNote.GetNote(0).Value : "";
 
@@ -393,7 +393,7 @@ namespace BelnoVik
 
                     Unimaze.Composer.Ubl21.Interfaces.IDelivery DeliveryData = m_UnimazeCreditNote.GetDelivery(0);
 
-                    ((dkDeliveryInvoice)DeliveryInv).ActualDeliveryDt = DeliveryData.ActualDeliveryDateSet ? (DeliveryData.ActualDeliveryDate.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds / 1000d).ToString() : "";
+                    ((dkDeliveryInvoice)DeliveryInv).ActualDeliveryDt = DeliveryData.ActualDeliveryDateSet ? (DeliveryData.ActualDeliveryDate.ToUniversalTime().Subtract(DateTime.UnixEpoch).TotalMilliseconds / 1000d).ToString() : "";
                     
                     if (DeliveryData.DeliveryLocationSet)
                     {
@@ -442,7 +442,7 @@ namespace BelnoVik
                     ((dkCreditNoteLine)CreditNoteLine).LineExtAmountVal = Ln.LineExtensionAmountSet ? (double)Ln.LineExtensionAmount.Value : 0;
                     ((dkCreditNoteLine)CreditNoteLine).LineExtAmountCurrId = Ln.LineExtensionAmountSet ? Ln.LineExtensionAmount.CurrencyID : "";
                     ((dkCreditNoteLine)CreditNoteLine).Note = Ln.GetNoteCount() > 0 ? Ln.GetNote(0).Value : "";
-                    ((dkCreditNoteLine)CreditNoteLine).TaxPointDate = Ln.TaxPointDateSet ? (Ln.TaxPointDate.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds / 1000d).ToString() : "";
+                    ((dkCreditNoteLine)CreditNoteLine).TaxPointDate = Ln.TaxPointDateSet ? (Ln.TaxPointDate.ToUniversalTime().Subtract(DateTime.UnixEpoch).TotalMilliseconds / 1000d).ToString() : "";
 
                     ((dkCreditNoteLine)CreditNoteLine).CredQuantityVal = Ln.CreditedQuantitySet ? (double)Ln.CreditedQuantity.Value : 0;
                     ((dkCreditNoteLine)CreditNoteLine).CredQuantityUnitCode = Ln.CreditedQuantitySet ? Ln.CreditedQuantity.UnitCode : "";
@@ -499,7 +499,7 @@ namespace BelnoVik
                                     IdkLotIdentification LotIdentification = new dkLotIdentification();
 
                                     ((dkLotIdentification)LotIdentification).LotNumberId = ItmInst.LotIdentification.LotNumberIDSet ? ItmInst.LotIdentification.LotNumberID.Value : "";
-                                    ((dkLotIdentification)LotIdentification).ExpiryDate = !ItmInst.LotIdentification.ExpiryDateSet ? "" : (ItmInst.LotIdentification.ExpiryDate.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds / 1000d).ToString();
+                                    ((dkLotIdentification)LotIdentification).ExpiryDate = !ItmInst.LotIdentification.ExpiryDateSet ? "" : (ItmInst.LotIdentification.ExpiryDate.ToUniversalTime().Subtract(DateTime.UnixEpoch).TotalMilliseconds / 1000d).ToString();
 
                                     ((dkItemInstance)ItemInstance).LotIdentification = LotIdentification;
                                     ((dkItemInstance)ItemInstance).LotIdVal = ItmInst.LotIdentification.LotNumberIDSet ? ItmInst.LotIdentification.LotNumberID.Value : "";
