@@ -6,6 +6,7 @@ using Xunit;
 
 namespace CallaTor.Tests
 {
+    [Collection("BillService")]
     public class BillServiceClientTests
     {
         static string[] Numbers(BillInfo[] bills) => bills.Select(b => b.Number).OrderBy(n => n).ToArray();
